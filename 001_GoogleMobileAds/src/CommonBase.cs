@@ -1,6 +1,147 @@
 using UnityEngine;
 using System.Collections;
 
+//---------------------------------------------
+// UI部品の基底：表示パラメータとタッチ判定
+//---------------------------------------------
+public class CommonBase : MonoBehaviour
+{
+    public delegate void CallBackFunc(int index);
+    public delegate void delegateUpdateForButton(CustomButton button);
+
+    public long depth;                          // 表示の奥行き（大きいほど手前）
+    public float alphaColor = 1.0f;             // 透明度（目標値）
+    public float offsetPosX;                    // 表示位置のオフセット
+    public float offsetPosY;
+    public float scaleWidth = 1.0f;             // 拡大率（目標値）
+    public float scaleHeight = 1.0f;
+    public float scaleWidthForText = 1.0f;      // 文字の拡大率
+    public float scaleHeightForText = 1.0f;
+
+    public float animeFineness;                 // 位置アニメの細かさ（0で即時）
+    public float animeFinenessForAlpha;         // 透明度アニメの細かさ
+    public float animeFinenessForScale;         // 拡大アニメの細かさ
+    public float animeEarlyFinishForPos;        // 目標値の手前で終える幅（0.01単位）
+    public float animeEarlyFinishForAlpha;
+    public float animeEarlyFinishForScale;
+
+    public string text;                         // 表示文字
+    public GUIStyle textStyle;                  // 文字のスタイル
+    public Vector2 textOffsetPosition;          // 文字位置のオフセット
+    public Rect rectCoords = new Rect(0, 0, 1, 1);  // テクスチャの表示範囲（UV）
+
+    public bool selectLocked;                   // 選択不可
+    public CallBackFunc pushedCallBackFunc;     // 枠内で離した時
+    public CallBackFunc delegateFirstPushedFunc;    // 押し始め（CustomButtonが呼ぶ）
+    public CallBackFunc longPushedCallBackFunc; // 長押し
+    public GL_HARD_KEY_TYPE hardKeyType;        // 反応するハードキー
+    public string nextScene;                    // 遷移先シーン
+    public bool nowPush;                        // このフレームで押されている
+    public float touchOfsH;                     // タッチ判定の上下の広げ幅
+
+    protected bool flgInit = true;              // 初回フラグ
+    protected bool flgOutPush;                  // 枠外を押した
+
+    private bool flgTouch;                      // 枠内で押してから離していない
+    private bool flgAction;                     // 枠内で離した（またはハードキー）
+    private bool flgLongPush;                   // 長押し済み
+    private float valPushTime;                  // 押した時刻
+    private int valPushIndex;                   // 押下判定のindex
+
+    //---------------------------------------------
+    // 押下状態の更新（rectはGUI座標、左上が原点）
+    //---------------------------------------------
+    public virtual void UpdatePush(Rect r, int index = 0)
+    {
+        flgAction = false;
+        flgOutPush = false;
+        valPushIndex = index;
+
+        // 選択不可なら押下を取り消す
+        if (selectLocked)
+        {
+            flgTouch = false;
+            nowPush = false;
+            return;
+        }
+
+        // 戻るキー：押して離したのと同じ扱い
+        if (hardKeyType == GL_HARD_KEY_TYPE.BACK && Input.GetKeyDown(KeyCode.Escape))
+        {
+            flgTouch = false;
+            nowPush = true;
+            flgAction = true;
+            if (pushedCallBackFunc != null) pushedCallBackFunc(index);
+            return;
+        }
+
+        Vector2 pos = GetTouchPosition();
+        float x = r.x + offsetPosX;
+        float y = r.y + offsetPosY;
+        bool flgIn = pos.x >= x && pos.x <= x + r.width && pos.y >= y - touchOfsH && pos.y <= y + r.height + touchOfsH;
+
+        // 押し始め
+        if (Input.GetMouseButtonDown(0))
+        {
+            flgTouch = flgIn;
+            flgOutPush = !flgIn;
+            flgLongPush = false;
+            valPushTime = Time.time;
+        }
+        nowPush = flgTouch && flgIn;
+
+        // 長押し（0.5秒）
+        if (nowPush && longPushedCallBackFunc != null && !flgLongPush && Time.time - valPushTime >= 0.5f)
+        {
+            flgLongPush = true;
+            longPushedCallBackFunc(index);
+        }
+
+        // 枠内で離した（長押しの後は除く）
+        if (flgTouch && Input.GetMouseButtonUp(0))
+        {
+            flgTouch = false;
+            if (flgIn && !flgLongPush)
+            {
+                flgAction = true;
+                if (pushedCallBackFunc != null) pushedCallBackFunc(index);
+            }
+        }
+    }
+
+    // 押されているか
+    public virtual bool IsPush()
+    {
+        return nowPush;
+    }
+
+    // 指定indexで押されているか
+    public bool IsPush(int index)
+    {
+        return nowPush && valPushIndex == index;
+    }
+
+    // このフレームで決定されたか（reset:読んだら下ろす）
+    public bool IsAction(bool reset = false)
+    {
+        bool flg = flgAction;
+        if (reset) flgAction = false;
+        return flg;
+    }
+
+    // タッチ位置（GUI座標）
+    public Vector2 GetTouchPosition()
+    {
+        return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+    }
+
+    // 初回フラグを下ろす
+    public void ResetInit()
+    {
+        flgInit = false;
+    }
+}
+
 public class CustomButton : CommonBase
 {
     private int valIndex;                       // 連番

@@ -195,7 +195,7 @@ public class DropItem : MonoBehaviour
 		//--------------
 	}
     //==============================================
-    public void dropCoinS(int createNum) {
+    public void dropCoinS(int createNum = 1) {
         GameObject obj = null;
 
         for (int i = 0; i < createNum; i++) {

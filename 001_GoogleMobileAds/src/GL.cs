@@ -90,7 +90,8 @@ using GoogleMobileAds.Api;
 		/// FIGURE is 0, so a default-initialised mode draws digits rather than a hyphen.
 		/// </summary>
 		FIGURE = 0,	// 数(プラススタートから何状態か)
-		HYPHEN		// ハイフン
+		HYPHEN,		// ハイフン
+		NUMBER = FIGURE,	// 数（FIGURE と同じオブジェクト）
 	};
 
 	/*==========================================================================================*/
@@ -117,6 +118,7 @@ using GoogleMobileAds.Api;
 		/// MAX counts only KYUBE through THREE_SEVEN; anything added before it shifts MAX.
 		/// </summary>
 		MAX,			// 総数
+		COIN_100,		// 100枚コイン（ドロップ状態の読み込みはここまで）
 		/// <summary>
 		/// JACK_POT sits at 20, outside 0..MAX, so loops up to MAX never reach it.
 		/// </summary>
@@ -245,6 +247,8 @@ using GoogleMobileAds.Api;
 		TALK_STAND_SWING_RIGHT,
 		TALK_STAND_SWING_CENTER,
 		TALK_STAMD_SWING_LEFT,
+		TALK_WITCH_RIGHT_AIR,			// 右から空中へ（魔女）
+		TALK_STAND_SWING_RIGHT_AIR,		// 右から空中へ（台揺らし）
 	};
 	
 	/*==========================================================================================*/
@@ -263,7 +267,8 @@ using GoogleMobileAds.Api;
 	// あたり名
 	public enum GL_ITEM_USE_TYPE {
 		CONSUMABLE = 0,		// 消耗品
-		NON_CONSUMABLE			// 非消耗品
+		NON_CONSUMABLE,			// 非消耗品
+		REMOVE_ADS = NON_CONSUMABLE,	// 広告削除（非消耗品）
 	}
 
 	public enum GL_BOUGHT_TYPE {
@@ -279,6 +284,8 @@ using GoogleMobileAds.Api;
 		/// MAX counts eight results from SUCCESS at 0 to NO_ITEM_ID at 7.
 		/// </summary>
 		MAX,
+		BOUGHT = SUCCESS,	// 購入完了（ShopForAndroid は SUCCESS で通知する）
+		ERROR = OFFLINE,	// 通信できない
 	};
 
 	public enum GL_PAYMENT_RESULT_FOR_MAINGAME {
@@ -331,6 +338,7 @@ using GoogleMobileAds.Api;
 		FIRST_SELF_SHINING,
 		FIRST_AUTO_SAVE,
 		FIRST_NOTICE,
+		ERROR,
 	};
 
 	public enum GL_VERSION_UP_STATE_TYPE {
@@ -397,6 +405,27 @@ using GoogleMobileAds.Api;
 		/// </summary>
 		COMPLETE = 999,
 		COIN1000_COMP = 1000,
+		// 餌（グリーフシード）の範囲
+		BOUNUS_ITEM_1 = GRIEF_SEED_A,
+		BOUNUS_ITEM_5 = GRIEF_SEED_E,
+		// コスチュームの収集グループ（ソウルジェムのグループ 2..6 と 100..102）
+		COSTUME_MADOKA_POINT = MADOKA_JEM,
+		COSTUME_HOMURA_POINT = HOMURA_JEM,
+		COSTUME_MAMI_POINT = MAMI_JEM,
+		COSTUME_SAYAKA_POINT = SAYAKA_JEM,
+		COSTUME_KYOKO_POINT = KYOKO_JEM,
+		COSTUME_SPECIAL_MADOKA = 100,
+		COSTUME_SPECIAL_HOMURA = 101,
+		COSTUME_SPECIAL_SAYAKA = 102,
+		// 異形館の収集グループ（同じく 2..6 と 100..102）
+		_ID_31_COR_COMMON = 2,
+		_ID_31_COR_MONSTERA = 3,
+		_ID_31_COR_MONSTERB = 4,
+		_ID_31_COR_MONSTERC = 5,
+		_ID_31_COR_MONSTERD = 6,
+		_ID_UNION_SR01 = 100,
+		_ID_UNION_SR02 = 101,
+		_ID_UNION_SR03 = 102,
 	};
 
 	public enum SPRITE_RENDER_TYPE {

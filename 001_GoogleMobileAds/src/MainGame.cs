@@ -407,7 +407,7 @@ public class MainGame : CommonObject {
 
 		// ウィッチカード
 		witchCard = new WitchCardController();
-		ITEM_OBJ_TYPE  anim = WitchCardController.GetWitchCardAnim ();
+		WITCHCARD_ANIM  anim = WitchCardController.GetWitchCardAnim ();
 		// Witch mode restarts only for anim values 1..4. A saved witchId other than -1 means a
 		// witch was in progress and is resumed.
 		if ((int)anim > 0 && (int)anim <= 4) {

@@ -124,7 +124,7 @@ public class ShopForAndroid : CommonObject {
 			iconParam.iconTitleFontColor = "#000000"; // テキスト色
 			iconParam.iconTitleShadowEnable = false; // テキストシャドー
 
-			float iconHeight = IMobileAdExtension.getScreenSize(UnityEngine.Screen.height) - IMobileAdExtension.getAdHeight(IMobileSdkAdsUnityPlugin.AdType.AdType_Banner, iconParam);
+			float iconHeight = IMobileAdExtension.getScreenSize(UnityEngine.Screen.height) - IMobileAdExtension.getAdHeight(IMobileSdkAdsUnityPlugin.AdType.Banner, iconParam);
 			int resultPosY = (int)iconHeight;
             resultPosY 
                 =   (int)iconHeight
@@ -132,8 +132,8 @@ public class ShopForAndroid : CommonObject {
 
 			// パブリッシャーデータと重ならないようにYを指定して広告表示
 			mImobileIconId = IMobileSdkAdsUnityPlugin.show(ResList_Common.IMobile_SoptId_Icon, 
-			                                               IMobileSdkAdsUnityPlugin.AdType.AdType_Banner,
-			                                               IMobileSdkAdsUnityPlugin.AdAlignPosition.AdAlign_TC,
+			                                               IMobileSdkAdsUnityPlugin.AdType.Banner,
+			                                               IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
 			                                               resultPosY, 
 			                                               iconParam);
 
@@ -144,14 +144,14 @@ public class ShopForAndroid : CommonObject {
 			// 広告の取得を開始
 			IMobileSdkAdsUnityPlugin.start(ResList_Common.IMobile_SoptId_Banner);
 
-			iconHeight = IMobileAdExtension.getScreenSize(UnityEngine.Screen.height) - IMobileAdExtension.getAdHeight(IMobileSdkAdsUnityPlugin.AdType.AdType_Rectangle, null);
+			iconHeight = IMobileAdExtension.getScreenSize(UnityEngine.Screen.height) - IMobileAdExtension.getAdHeight(IMobileSdkAdsUnityPlugin.AdType.Rectangle, null);
 			int resultPosY2 = (int)iconHeight - 
                 AdBannerObserver.GetDpi(80.0f * Global.GetHeightOfScreenRatio());
 
 			// パブリッシャーデータと重ならないようにYを指定して広告表示
 			mImobileId = IMobileSdkAdsUnityPlugin.show(ResList_Common.IMobile_SoptId_Banner, 
-			                                           IMobileSdkAdsUnityPlugin.AdType.AdType_Rectangle,
-			                                           IMobileSdkAdsUnityPlugin.AdAlignPosition.AdAlign_TC,
+			                                           IMobileSdkAdsUnityPlugin.AdType.Rectangle,
+			                                           IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
 			                                           resultPosY2, null);
 
 			// 一時的に非表示にしておく

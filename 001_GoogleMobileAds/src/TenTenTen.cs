@@ -104,9 +104,9 @@ public class TenTenTen : CommonBase
     public void SetSelected( int index )
     {
         // 未選択
-        foreach (CustomButton btn in arrayList)
+        foreach (CustomButton b in arrayList)
         {
-            btn.selected = false;
+            b.selected = false;
         }
 
         // 一致するindexを選択

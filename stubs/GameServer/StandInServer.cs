@@ -1,0 +1,295 @@
+// Stand-in for the game's servers, which the project does not have: game-server.example, coinapp.example,
+// bonus-server.example, the time server (time-server.example) and coin-items.example. One HttpListener on
+// 127.0.0.1 answers for all of them; the engine stand-in's WWW sends every *.example request here, keeping
+// path and query, with the header X-Forwarded-Host naming the server meant. State lives in memory.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+
+namespace GameServer
+{
+	public sealed class StandInServer : IDisposable
+	{
+		//----------------------------------------------------------------
+		// 認証 (the placeholders the scripts send: DownloadBase.cs, StoryBoardEpisode.cs)
+		private const string CSV_USER = "API_USER";
+		private const string CSV_PASSWORD = "API_PASSWORD";
+		private const string ITEMS_USER_PASSWORD = "<USER>:<PASSWORD>";
+
+		internal static readonly string DataDir = Path.Combine(Path.GetDirectoryName(typeof(StandInServer).Assembly.Location), "Data");
+
+		private HttpListener mListener;
+		private GameSite mGameSite;
+		private BonusSite mBonusSite;
+		private Dictionary<string, User> mUsers = new Dictionary<string, User>();	// by id
+		private int mLastUser;
+		private int mLastPresent;
+
+		public string Url { get; private set; }
+
+		//----------------------------------------------------------------
+		// 起動・終了
+		public static StandInServer Start(int port = 0)
+		{
+			if(port == 0)
+			{
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+			}
+			StandInServer server = new StandInServer();
+			server.mGameSite = new GameSite(server);
+			server.mBonusSite = new BonusSite(server);
+			server.Url = "http://127.0.0.1:" + port;
+			server.mListener = new HttpListener();
+			server.mListener.Prefixes.Add(server.Url + "/");
+			server.mListener.Start();
+			new Thread(server.Loop) { IsBackground = true, Name = "StandInServer" }.Start();
+			return server;
+		}
+
+		public void Dispose()
+		{
+			mListener.Close();
+		}
+
+		// One request at a time, so the state needs no lock.
+		private void Loop()
+		{
+			while(true)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = mListener.GetContext();
+				}
+				catch(Exception)
+				{
+					return;		// closed
+				}
+				Reply reply;
+				try
+				{
+					reply = Answer(context.Request);
+				}
+				catch(Exception e)
+				{
+					reply = new Reply(500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(e.ToString()));
+				}
+				try
+				{
+					context.Response.StatusCode = reply.status;
+					context.Response.ContentType = reply.type;
+					context.Response.ContentLength64 = reply.body.Length;
+					context.Response.OutputStream.Write(reply.body, 0, reply.body.Length);
+					context.Response.Close();
+				}
+				catch(Exception)
+				{
+				}
+			}
+		}
+
+		//----------------------------------------------------------------
+		// 振り分け
+		private Reply Answer(HttpListenerRequest request)
+		{
+			string host = (request.Headers["X-Forwarded-Host"] ?? string.Empty).Split(':')[0].ToLowerInvariant();
+			string path = request.Url.AbsolutePath;
+			string body = string.Empty;
+			if(request.HasEntityBody)
+			{
+				using(StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+				{
+					body = reader.ReadToEnd();
+				}
+			}
+			NameValueCollection form = HttpUtility.ParseQueryString(body);
+			switch(host)
+			{
+				case "time-server.example":
+					return Reply.Text(Stamp(DateTime.Now));
+				case "coin-items.example":
+					return Wallpaper(request, path);
+				case "bonus-server.example":
+					return mBonusSite.Answer(request, path, form);
+				case "game-server.example":
+				case "coinapp.example":
+					if(path == "/api/index.php" && request.QueryString["mode"] == "CheckCsv")
+					{
+						return Reply.Text(File.ReadAllText(Path.Combine(DataDir, host, "version.txt")).Trim());
+					}
+					if(path.StartsWith("/item/csv/"))
+					{
+						return ParameterFile(request, host, path.Substring("/item/csv/".Length), form);
+					}
+					if(host == "game-server.example")
+					{
+						return mGameSite.Answer(request, path, form);
+					}
+					break;
+			}
+			return Reply.Status(404);
+		}
+
+		//----------------------------------------------------------------
+		// パラメータファイル: Data/<host>/csv/<name>, basic auth by header or by the form user/password
+		private Reply ParameterFile(HttpListenerRequest request, string host, string name, NameValueCollection form)
+		{
+			if(request.Headers["Authorization"] != Basic(CSV_USER + ":" + CSV_PASSWORD)
+				&& (form["user"] != CSV_USER || form["password"] != CSV_PASSWORD))
+			{
+				return Reply.Status(401);
+			}
+			string file = Path.Combine(DataDir, host, "csv", name);
+			if(name.Length == 0 || name != Path.GetFileName(name) || !File.Exists(file))
+			{
+				return Reply.Status(404);
+			}
+			return Reply.Text(File.ReadAllText(file).TrimEnd());
+		}
+
+		//----------------------------------------------------------------
+		// 壁紙: a blank placeholder image for every name under /item/list/
+		private Reply Wallpaper(HttpListenerRequest request, string path)
+		{
+			if(request.Headers["Authorization"] != Basic(ITEMS_USER_PASSWORD))
+			{
+				return Reply.Status(401);
+			}
+			if(!path.StartsWith("/item/list/") || path.Length == "/item/list/".Length)
+			{
+				return Reply.Status(404);
+			}
+			return new Reply(200, "image/png", BlankPng());
+		}
+
+		// A 1 x 1 white PNG: signature, IHDR, IDAT (zlib), IEND.
+		private static byte[] BlankPng()
+		{
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[]{0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A});
+			PngChunk(png, "IHDR", new byte[]{0, 0, 0, 1, 0, 0, 0, 1, 8, 2, 0, 0, 0});	// 1 x 1, 8 bit RGB
+			MemoryStream pixels = new MemoryStream();
+			using(ZLibStream zlib = new ZLibStream(pixels, CompressionLevel.Optimal))
+			{
+				zlib.Write(new byte[]{0, 0xFF, 0xFF, 0xFF});		// filter 0, one white pixel
+			}
+			PngChunk(png, "IDAT", pixels.ToArray());
+			PngChunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		private static void PngChunk(MemoryStream png, string type, byte[] data)
+		{
+			byte[] typeAndData = new byte[4 + data.Length];
+			Encoding.ASCII.GetBytes(type).CopyTo(typeAndData, 0);
+			data.CopyTo(typeAndData, 4);
+			uint crc = 0xFFFFFFFF;
+			foreach(byte b in typeAndData)
+			{
+				crc ^= b;
+				for(int k = 0; k < 8; k++)
+				{
+					crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+				}
+			}
+			png.Write(BigEndian((uint)data.Length));
+			png.Write(typeAndData);
+			png.Write(BigEndian(~crc));
+		}
+
+		private static byte[] BigEndian(uint value)
+		{
+			return new byte[]{(byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value};
+		}
+
+		//----------------------------------------------------------------
+		// ユーザー (shared by game-server.example and bonus-server.example)
+		internal Reply CreateUser(DateTime now)
+		{
+			string id;
+			do
+			{
+				id = "usr" + (100000000 + ++mLastUser);
+			}
+			while(mUsers.ContainsKey(id));
+			User user = new User(id, Guid.NewGuid().ToString("N"), now);
+			user.presents.Add(new Present(NewPresentCode(), BonusSite.INSTALL_ITEM, BonusSite.INSTALL_CNT, null));	// the first-start present
+			mUsers[id] = user;
+			return Reply.Text("status=OK\napp_uid=" + user.id + "\naccess_token=" + user.token);
+		}
+
+		// An id this server has not seen (it was created by an earlier run) gets a fresh record.
+		internal User FindUser(string id, DateTime now)
+		{
+			if(string.IsNullOrEmpty(id))
+			{
+				return null;
+			}
+			User user;
+			if(!mUsers.TryGetValue(id, out user))
+			{
+				user = new User(id, null, now);
+				mUsers[id] = user;
+			}
+			return user;
+		}
+
+		internal User FindUserByToken(string token)
+		{
+			foreach(User user in mUsers.Values)
+			{
+				if(user.token != null && user.token == token)
+				{
+					return user;
+				}
+			}
+			return null;
+		}
+
+		// A friend code is the user's id without its 3-character prefix; Privilege sends it after its app code.
+		internal User FindUserByFriendCode(string code, string appCode)
+		{
+			code = code ?? string.Empty;
+			if(!string.IsNullOrEmpty(appCode) && code.StartsWith(appCode))
+			{
+				code = code.Substring(appCode.Length);
+			}
+			foreach(User user in mUsers.Values)
+			{
+				if(code.Length > 0 && user.id.Length > 3 && user.id.Substring(3) == code)
+				{
+					return user;
+				}
+			}
+			return null;
+		}
+
+		internal string NewPresentCode()
+		{
+			return "P" + (++mLastPresent);
+		}
+
+		//----------------------------------------------------------------
+		// 共通
+		internal static string Stamp(DateTime time)
+		{
+			return time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+		}
+
+		private static string Basic(string userPassword)
+		{
+			return "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(userPassword));
+		}
+	}
+}

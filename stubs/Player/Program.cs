@@ -1,0 +1,25 @@
+// The start (stands in for the engine's player): `dotnet run --project stubs/Player -- [Scene]` plays from
+// LogoTalbeLia or the scene named, with the server stand-in on this machine, reading commands from stdin.
+using System;
+using System.IO;
+using GameServer;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string scene = args.Length > 0 ? args[0] : "LogoTalbeLia";
+			string prefs = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
+			if (string.IsNullOrEmpty(prefs)) prefs = Path.Combine(Directory.GetCurrentDirectory(), "playerprefs.txt");
+			using (StandInServer server = StandInServer.Start())
+			{
+				Runner runner = new Runner(Console.WriteLine);
+				runner.Start(scene, server.Url, prefs);
+				runner.Run(Console.In);
+			}
+			return 0;
+		}
+	}
+}

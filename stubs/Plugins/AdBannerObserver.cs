@@ -1,0 +1,76 @@
+// Stand-in for AdBannerObserver, the Android side of the native ad and device bridge (its iOS counterpart is
+// 002_part/src/BindAddTool.cs, which is not used here). Written from its callers (AdWall, DownLoad, Global,
+// Help, MainGame, Privilege, ShopForAndroid); it only keeps state:
+// - the web view and the wall ad open with ShowWebView/ShowWallAd and stay open until the player closes them
+//   with the back key (KeyCode.Escape), as an Android activity closes; the close is seen by the next
+//   IsShowWebView()/IsShownWallAd() call of that frame (Help and AdWall poll them every frame);
+// - the external banner, the copied text, the notification settings are kept in the public fields below.
+using UnityEngine;
+
+public static class AdBannerObserver
+{
+	//------------------------------------------------------------------
+	// 状態
+	//------------------------------------------------------------------
+	public static string strWebViewUrl;			// 最後に開いたページ
+	public static bool flgShowWebView;			// Web ビュー表示中
+	public static bool flgShownWallAd;			// ウォール広告表示中
+	public static bool flgExternalBanner;		// 外部バナー表示中
+	public static string strCopyText;			// クリップボード
+	public static bool flgNotification;			// 通知 ON/OFF
+	public static int valSoundCharacterNo;		// 通知音のキャラクター
+	public static int valNotificationHour = -1;	// ローカル通知の時刻
+	public static int valNotificationMinute = -1;
+
+	// 画面の密度は 1 (dp = pixel)
+	public static int GetDpi(float value) { return (int)value; }
+
+	//------------------------------------------------------------------
+	// Web ビュー
+	//------------------------------------------------------------------
+	public static void ShowWebView(string url)
+	{
+		strWebViewUrl = url;
+		flgShowWebView = true;
+		Debug.Log("web view: " + url);
+	}
+	public static void SetIsShowWebView(bool show) { flgShowWebView = show; }
+	public static bool IsShowWebView()
+	{
+		if (flgShowWebView && Input.GetKeyDown(KeyCode.Escape)) {
+			flgShowWebView = false;
+		}
+		return flgShowWebView;
+	}
+
+	//------------------------------------------------------------------
+	// ウォール広告
+	//------------------------------------------------------------------
+	public static void ShowWallAd() { flgShownWallAd = true; }
+	public static bool IsShownWallAd()
+	{
+		if (flgShownWallAd && Input.GetKeyDown(KeyCode.Escape)) {
+			flgShownWallAd = false;
+		}
+		return flgShownWallAd;
+	}
+
+	//------------------------------------------------------------------
+	// 外部バナー
+	//------------------------------------------------------------------
+	public static void StartExternalBanner() { flgExternalBanner = true; }
+	public static void UpdateExternalBanner() { }
+	public static void EndExternalBanner() { flgExternalBanner = false; }
+
+	//------------------------------------------------------------------
+	// クリップボード・通知
+	//------------------------------------------------------------------
+	public static void CopyText(string text) { strCopyText = text; }
+	public static void SetNotificationState(bool state) { flgNotification = state; }
+	public static void SetSoundCharacterNo(int no) { valSoundCharacterNo = no; }
+	public static void SetLocalNotification(int hour, int minute)
+	{
+		valNotificationHour = hour;
+		valNotificationMinute = minute;
+	}
+}

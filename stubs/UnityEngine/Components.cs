@@ -1,0 +1,180 @@
+// Stand-in for the game engine's rendering, camera, animation, audio, particle and physics components:
+// they keep the state the scripts set and read; nothing is drawn, played or simulated.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	//----------------------------------------------------------------------------
+	// 描画
+	public class Renderer : Component
+	{
+		Material mMaterial;
+		public bool enabled = true;
+		public Material sharedMaterial = new Material((Shader)null);
+		// material は初めて触ったときに複製される
+		public Material material
+		{
+			get { if (mMaterial == null) mMaterial = sharedMaterial == null ? new Material((Shader)null) : new Material(sharedMaterial); return mMaterial; }
+			set { mMaterial = value; }
+		}
+		internal override void OnCloned() { if (mMaterial != null) mMaterial = new Material(mMaterial); }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		Dictionary<string, Color> mColors = new Dictionary<string, Color>();
+		public Shader shader;
+		public Texture mainTexture;
+		internal Vector2 mainTextureOffset;
+		public Material(Shader shader) { this.shader = shader; color = Color.white; }
+		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; mColors = new Dictionary<string, Color>(source.mColors); name = source.name; }
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public void SetColor(string propertyName, Color color) { mColors[propertyName] = color; }
+		Color GetColor(string propertyName) { Color c; return mColors.TryGetValue(propertyName, out c) ? c : Color.white; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
+	}
+
+	//----------------------------------------------------------------------------
+	// カメラ (正射影だけ: 画面の高さが 2 * orthographicSize)
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 5f;
+
+		public static Camera main
+		{
+			get
+			{
+				Camera named = null;
+				foreach (GameObject go in Engine.sObjects.ToArray())
+				{
+					if (go == null || !go.activeInHierarchy) continue;
+					Camera c = go.GetComponent<Camera>();
+					if (c == null || !c.enabled) continue;
+					if (go.tag == "MainCamera") return c;
+					if (named == null && go.name == "Main Camera") named = c;
+				}
+				return named;
+			}
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			float h = orthographicSize;
+			float w = h * Screen.width / Screen.height;
+			Vector3 local = new Vector3((p.x / Screen.width * 2 - 1) * w, (p.y / Screen.height * 2 - 1) * h, p.z);
+			return transform.TransformPoint(local);
+		}
+	}
+
+	//----------------------------------------------------------------------------
+	// アニメーション (再生中かどうかと時間だけ: Update で進まない)
+	public sealed class AnimationClip : Object
+	{
+		public float length = 1f;
+	}
+
+	public sealed class AnimationState
+	{
+		public string name;
+		public float speed = 1f;
+		public float time;
+		public bool enabled;
+		public AnimationClip clip = new AnimationClip();
+	}
+
+	public class Animation : Behaviour
+	{
+		Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
+		string mPlaying;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
+		internal override void OnCloned()
+		{
+			Dictionary<string, AnimationState> states = mStates;
+			mStates = new Dictionary<string, AnimationState>();
+			foreach (KeyValuePair<string, AnimationState> p in states)
+				mStates[p.Key] = new AnimationState { name = p.Value.name, speed = p.Value.speed, time = p.Value.time, enabled = p.Value.enabled, clip = p.Value.clip };
+		}
+		public bool isPlaying { get { return mPlaying != null; } }
+		public bool IsPlaying(string name) { return mPlaying == name; }
+		public bool Play(string animation) { mPlaying = animation; this[animation].time = 0; this[animation].enabled = true; return true; }
+		public AnimationState PlayQueued(string animation) { if (mPlaying == null) Play(animation); return this[animation]; }
+		public void Stop() { mPlaying = null; }
+	}
+
+	//----------------------------------------------------------------------------
+	// 音 (鳴らさない: 再生中かどうかだけ)
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		public float volume = 1f;
+		bool mPlaying;
+		public bool isPlaying { get { return mPlaying; } }
+		public void Play() { mPlaying = clip != null; }
+		public void Stop() { mPlaying = false; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+	}
+
+	//----------------------------------------------------------------------------
+	public class ParticleSystem : Component
+	{
+		bool mPlaying;
+		public float startSize = 1f;
+		public bool isPlaying { get { return mPlaying; } }
+		public void Play() { mPlaying = true; }
+		public void Stop() { mPlaying = false; }
+	}
+
+	//----------------------------------------------------------------------------
+	// 物理 (状態だけ)
+	public class Rigidbody : Component
+	{
+		public bool useGravity = true;
+		public bool isKinematic;
+		public Vector3 velocity;
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public PhysicMaterial material;
+		public PhysicMaterial sharedMaterial;
+	}
+	public class BoxCollider : Collider { public Vector3 size = new Vector3(1, 1, 1); }
+	public class MeshCollider : Collider { public bool convex; }
+
+	public enum PhysicMaterialCombine { Average = 0 }
+
+	public class PhysicMaterial : Object
+	{
+		public PhysicMaterial(string name) { this.name = name; }
+		public float bounciness;
+		public float dynamicFriction, staticFriction;
+		public float dynamicFriction2, staticFriction2;
+		public Vector3 frictionDirection2;
+		public PhysicMaterialCombine bounceCombine;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
+	}
+}
