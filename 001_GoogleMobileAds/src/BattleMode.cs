@@ -413,9 +413,9 @@ public class BattleMode
 						mFadeObj.animation.Play("FadeBattleAnim");
 						mLightningObj.animation.Play("Lightning_Battle");
 						mBattleAnimEnd = true;
-						// The outcome is rolled once here, when the fight animation starts; the
-						// transformation purchase can later force it to a win.
-						mBattleWin = IsWin();
+						// The outcome is rolled once here, when the fight animation starts; a
+						// transformation bought before or during the fight forces a win.
+						mBattleWin = mMadokaChange || IsWin();
 					}
 					NullChackSetAlpha(mSprWinBonusTelop, mSprWitchWinTelop);
 					NullChackSetAlpha(mSprMadokaChange, mSprWitchWinTelop);

@@ -46,11 +46,12 @@ public class CommonObject : CommonBase
 	}
 
 	//-------------------------------------------------------------------------
-	// シーンの初回か（reset:初回フラグを下ろす）
+	// シーンの初回か（reset:初回フラグを下ろす）. 初回で前のシーンのローディング表示を消す
 	//-------------------------------------------------------------------------
 	public bool IsInit(bool reset = true)
 	{
 		bool flg = flgInit;
+		if (flg) Global.showLoading = false;
 		if (reset) ResetInit();
 		return flg;
 	}

@@ -262,7 +262,7 @@ public class DownLoad : DownloadBase
 		{
 			Global.mOfflineMode = true;
 			Global.standSwing = 3;
-			for(int i = 0;i < 10; i++)
+			for(int i = 0;i < 11; i++)
 			{
 				Global.SetConsumptionMagicPoint(OffLineMagicParam(i),(i == 0));
 			}
@@ -321,8 +321,8 @@ public class DownLoad : DownloadBase
 		hash["nectBigBonusCoin"] = param[6];
 		hash["nectBigBonusMagicPoint"] = param[7];
 		
-		int coin = int.Parse(param[2]);
-		int magicPoint = int.Parse(param[3]);
+		int coin = int.Parse(param[1]);
+		int magicPoint = int.Parse(param[2]);
 		
 		if(coin > 0 || magicPoint > 0)
 		{

@@ -240,7 +240,7 @@ public class ItemShopPage : CommonBase
 		// 正常購入
 		if(boughtType == GL_BOUGHT_TYPE.BOUGHT && valCnt > 0)
 		{
-			if(itemType == GL_ITEM_TYPE.REMOVE_ADS)
+			if(itemType == GL_ITEM_TYPE.REMOVE_ADS || itemType == GL_ITEM_TYPE.ADD_COIN)
 			{
 				SaveManager.BuyItem(itemType, valCnt);
 				SaveManager.SetItemType(itemType);

@@ -953,18 +953,21 @@ public class LoginBonus : CommonObject
 			int disp = (coin > 0)? coin : magicPoint;
 			
 			string unit;
+			string type;
 			
 			if(coin > 0)
 			{
 				unit = ResList_LoginBonus.Message_LoginBonus_Coin_Unit;
+				type = ResList_LoginBonus.Message_LoginBonus_Coin;
 			}
 			else
 			{
 				unit = ResList_LoginBonus.Message_LoginBonus_Magic_Unit;
+				type = ResList_LoginBonus.Message_LoginBonus_Magic;
 			}
 			
 			string message = ResList_LoginBonus.Message_LoginBonus_NextBonus
-							+ ResList_LoginBonus.Message_LoginBonus_Coin + disp
+							+ type + disp
 							+ unit
 							+ ResList_LoginBonus.Message_LoginBonus_NextBonus_Back;
 			

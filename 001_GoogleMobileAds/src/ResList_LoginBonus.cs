@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Texts of the login bonus screen. The next-bonus lines are built by concatenation:
-/// NextBonus + Coin + amount + unit + NextBonus_Back, and NextBigBonus_1 + days + NextBigBonus_2 + kind + amount + unit + NextBigBonus_3.
+/// NextBonus + kind + amount + unit + NextBonus_Back, and NextBigBonus_1 + days + NextBigBonus_2 + kind + amount + unit + NextBigBonus_3.
 /// </summary>
 public static class ResList_LoginBonus {
 

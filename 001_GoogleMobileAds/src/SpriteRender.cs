@@ -24,9 +24,10 @@ public static class SpriteRender
 		arraySprite.Insert(index, spr);
 	}
 
-	// 描画（タイマーとシーン切替後の入力ロックのカウントもここで進める）
+	// 描画（タイマー、シーン切替後の入力ロックのカウント、フレーム単位の演出の速さ（30fps で 1）もここで進める）
 	public static void Render()
 	{
+		Global.frameRateOffset = Time.deltaTime * 30.0f;
 		TimerManager.Update();
 		if (Global.fadeInLock && --Global.fadeInLockCnt <= 0) {
 			Global.fadeInLock = false;

@@ -212,7 +212,7 @@ public class StoryCastCard : CommonBase {
 		DispBody();
 		DispCastButton();
 			
-		UpdatePush(rectFrame,valIndex);
+		UpdatePush(rectFrame,0);		// 台紙のタップはキャストではない (0 は無視される)
 		
 		ResetInit();
 	}

@@ -1434,9 +1434,8 @@ public class TelopManager{
 		case TELOP_ACTION_TYPE.ACTION2:
 				Sprite levelUpSprite = telopUnit.levelUpDialog.spriteMain;
 				if(levelUpSprite.IsAnimeForPos() == false){
-					// Global.level only advances here, once the slide-in position animation ends,
-					// so a tap that jumps straight to the fade-out from ACTION2 skips the level
-					// increment and every reward below.
+					// Global.level advances here, once the slide-in ends or a tap skips it; the
+					// tap then fades out below in the same frame.
 					Global.level++;
 					mainGame.TipsStart(10);
 

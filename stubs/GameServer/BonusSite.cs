@@ -37,6 +37,13 @@ namespace GameServer
 			{
 				return Reply.Status(404);
 			}
+			// a field sent twice keeps its last value, as on a PHP server (Privilege adds remuneration_check's
+			// fields to the form it sent create_user with)
+			foreach(string key in form.AllKeys)
+			{
+				string[] values = form.GetValues(key);
+				form[key] = values[values.Length - 1];
+			}
 			if(form["pw"] != API_PASSWORD)
 			{
 				return Reply.Text("status=NG");

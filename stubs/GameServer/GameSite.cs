@@ -12,6 +12,8 @@ namespace GameServer
 		// 定数
 		private const string APP_PASSWORD = "APP_PASSWORD_PLACEHOLDER";	// pw that DownLoad sends
 		private const int LOGIN_COIN = 50;			// login bonus of a plain day
+		private const int LOGIN_MAGIC_DAYS = 5;		// every 5th login day (not a big one) pays magic points
+		private const int LOGIN_MAGIC = 30;
 		private const int BIG_BONUS_DAYS = 10;		// every 10th login day is a big bonus
 		private const int BIG_BONUS_COIN = 500;
 		internal const int JACKPOT_START = 1000;	// the prize of a fresh jackpot
@@ -64,9 +66,9 @@ namespace GameServer
 
 		//----------------------------------------------------------------
 		// ログインボーナス
-		// loginDay,coin,magicPoint,nextCoin,nextMagicPoint,nextBigBonusDay,nectBigBonusCoin,nectBigBonusMagicPoint.
-		// The first login of a game day counts a day and pays; a later one the same day pays nothing, so fields
-		// 2 and 3 (the ones DownLoad tests before storing the bonus) are 0. Bonuses are coins only.
+		// loginDay,coin,magicPoint,nextCoin,nextMagicPoint,nextBigBonusDay,nectBigBonusCoin,nectBigBonusMagicPoint;
+		// nextBigBonusDay is the days to go (LoginBonus shows "あと N 日で"). The first login of a game day counts a
+		// day and pays; a later one the same day pays nothing (coin and magicPoint 0: DownLoad stores no bonus).
 		private Reply UserLogin(User user, DateTime now)
 		{
 			SettleJackpot(user, now);
@@ -84,13 +86,18 @@ namespace GameServer
 			}
 			int n = user.loginDays;
 			int bigDay = (n / BIG_BONUS_DAYS + 1) * BIG_BONUS_DAYS;
-			return Reply.Text(n + "," + (first ? LoginCoin(n) : 0) + ",0," + (first ? LoginCoin(n + 1) : 0) + ",0,"
-				+ bigDay + "," + LoginCoin(bigDay) + ",0");
+			return Reply.Text(n + "," + (first ? LoginBonus(n) : "0,0") + "," + LoginBonus(n + 1) + ","
+				+ (bigDay - n) + "," + LoginBonus(bigDay));
 		}
 
-		private static int LoginCoin(int day)
+		// coin,magicPoint of a login day
+		private static string LoginBonus(int day)
 		{
-			return day % BIG_BONUS_DAYS == 0 ? BIG_BONUS_COIN : LOGIN_COIN;
+			if(day % BIG_BONUS_DAYS == 0)
+			{
+				return BIG_BONUS_COIN + ",0";
+			}
+			return day % LOGIN_MAGIC_DAYS == 0 ? "0," + LOGIN_MAGIC : LOGIN_COIN + ",0";
 		}
 
 		//----------------------------------------------------------------

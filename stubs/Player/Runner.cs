@@ -11,6 +11,7 @@ namespace Player
 	public sealed class Runner
 	{
 		Action<string> mPrint;
+		string mServerUrl;		// network on で戻す行き先
 
 		// print: where the log, scene changes, opened addresses and command output go
 		public Runner(Action<string> print) { mPrint = print; }
@@ -21,7 +22,7 @@ namespace Player
 			EngineHost.Log = mPrint;
 			EngineHost.SceneBuilder = SceneTable.Build;
 			EngineHost.PrefabBuilder = SceneTable.BuildPrefab;
-			EngineHost.ServerUrl = serverUrl;
+			EngineHost.ServerUrl = mServerUrl = serverUrl;
 			EngineHost.PrefsFile = prefsFile;
 			EngineHost.Reset();
 			EngineHost.LoadScene(scene);
@@ -51,11 +52,14 @@ namespace Player
 			case "back": EngineHost.Back(); EngineHost.Frame(); break;
 			case "type": EngineHost.TypeText(arg); EngineHost.Frame(); break;
 			case "shake": EngineHost.Shake(); EngineHost.Frame(); break;
+			case "pause": EngineHost.Pause(true); break;
+			case "resume": EngineHost.Pause(false); EngineHost.Frame(); break;
 			case "screen": mPrint(EngineHost.ScreenText().TrimEnd('\n')); break;
 			case "save": mPrint(EngineHost.PrefsText().TrimEnd('\n')); break;
 			case "scene": mPrint(EngineHost.CurrentScene ?? "(none)"); break;
+			case "network": EngineHost.ServerUrl = arg == "off" ? null : mServerUrl; break;
 			case "quit": Application.Quit(); break;
-			default: mPrint("unknown command: " + w[0] + " (wait N, tap X Y, press X Y, release, back, type TEXT, shake, screen, save, scene, quit)"); break;
+			default: mPrint("unknown command: " + w[0] + " (wait N, tap X Y, press X Y, release, back, type TEXT, shake, pause, resume, network off|on, screen, save, scene, quit)"); break;
 			}
 			return !EngineHost.QuitRequested;
 		}

@@ -13,7 +13,7 @@ namespace Player
 	[AttributeUsage(AttributeTargets.Method)]
 	sealed class SceneAttribute : Attribute { public string Name; public SceneAttribute(string name) { Name = name; } }
 
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]	// 引数 (string path) のメソッドは複数のパスに使える
 	sealed class PrefabAttribute : Attribute { public string Path; public PrefabAttribute(string path) { Path = path; } }
 
 	//----------------------------------------------------------------------------
@@ -29,9 +29,8 @@ namespace Player
 			foreach (MethodInfo m in typeof(SceneTable).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			{
 				SceneAttribute s = m.GetCustomAttribute<SceneAttribute>();
-				PrefabAttribute p = m.GetCustomAttribute<PrefabAttribute>();
 				if (s != null) sScenes.Add(s.Name, m);
-				if (p != null) sPrefabs.Add(p.Path, m);
+				foreach (PrefabAttribute p in m.GetCustomAttributes<PrefabAttribute>()) sPrefabs.Add(p.Path, m);
 			}
 		}
 
@@ -50,7 +49,7 @@ namespace Player
 		{
 			Index();
 			MethodInfo m;
-			return sPrefabs.TryGetValue(path, out m) ? (GameObject)m.Invoke(null, null) : null;
+			return sPrefabs.TryGetValue(path, out m) ? (GameObject)m.Invoke(null, m.GetParameters().Length == 0 ? null : new object[] { path }) : null;
 		}
 
 		//----------------------------------------------------------------------------

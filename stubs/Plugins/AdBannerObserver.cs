@@ -46,7 +46,7 @@ public static class AdBannerObserver
 	//------------------------------------------------------------------
 	// ウォール広告
 	//------------------------------------------------------------------
-	public static void ShowWallAd() { flgShownWallAd = true; }
+	public static void ShowWallAd() { flgShownWallAd = true; Debug.Log("wall ad"); }
 	public static bool IsShownWallAd()
 	{
 		if (flgShownWallAd && Input.GetKeyDown(KeyCode.Escape)) {
@@ -65,7 +65,7 @@ public static class AdBannerObserver
 	//------------------------------------------------------------------
 	// クリップボード・通知
 	//------------------------------------------------------------------
-	public static void CopyText(string text) { strCopyText = text; }
+	public static void CopyText(string text) { strCopyText = text; Debug.Log("clipboard: " + text); }
 	public static void SetNotificationState(bool state) { flgNotification = state; }
 	public static void SetSoundCharacterNo(int no) { valSoundCharacterNo = no; }
 	public static void SetLocalNotification(int hour, int minute)

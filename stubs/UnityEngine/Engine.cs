@@ -43,6 +43,8 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
+			// 忘れたオブジェクトは破棄済み (== null): static に残った参照も取り直させる
+			foreach (GameObject go in sObjects) { go.mDestroyed = true; foreach (Component c in go.mComponents) c.mDestroyed = true; }
 			sObjects.Clear(); sDestroyQueue.Clear(); sPendingLevel = null; sLoading = false;
 		}
 
@@ -58,8 +60,8 @@ namespace UnityEngine
 				{
 					if (m.Name != name) continue;
 					int n = m.GetParameters().Length;
-					if (n == 0 && found == null) found = m;
-					if (n == 1 && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value))) { found = m; if (value != null) break; }
+					if (n == 0 && (found == null || value == null)) found = m;	// 値なしなら引数なしを選ぶ (SlotManager の Start と Start(float))
+					if (n == 1 && (value == null ? found == null : m.GetParameters()[0].ParameterType.IsInstanceOfType(value))) { found = m; if (value != null) break; }
 				}
 			sMethods[key] = found;
 			return found;

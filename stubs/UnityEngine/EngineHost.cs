@@ -98,6 +98,15 @@ namespace UnityEngine
 		public static void Shake() { sShake = true; }
 		public static void TypeText(string text) { GUI.sTyped = text; }
 
+		// アプリがバックグラウンドへ (true) / 戻る (false): 全員に OnApplicationFocus と OnApplicationPause. 今すぐ
+		public static void Pause(bool paused)
+		{
+			if (paused) Engine.Broadcast("OnApplicationFocus", false);
+			Engine.Broadcast("OnApplicationPause", paused);
+			if (paused) PlayerPrefs.Save();	// バックグラウンドへ行くときエンジンが書き出す
+			if (!paused) Engine.Broadcast("OnApplicationFocus", true);
+		}
+
 		// 押して 1 フレーム, 離して 1 フレーム
 		public static void Tap(float x, float y) { Press(x, y); Frame(); Release(); Frame(); }
 

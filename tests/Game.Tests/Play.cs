@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Reflection.Emit;
 using GameServer;
 using UnityEngine;
 
@@ -14,11 +16,23 @@ public sealed class Play : IDisposable
 
 	public Play()
 	{
-		foreach (Type t in typeof(Global).Assembly.GetTypes())
-			if (!t.ContainsGenericParameters && t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-		Runner = new Player.Runner(Printed.Add);
 		EngineHost.PrefsFile = mPrefs;
 		EngineHost.Reset();
+		foreach (Type t in typeof(Global).Assembly.GetTypes())
+			if (!t.ContainsGenericParameters)
+			{
+				// statics as at a fresh start: zero, then the type initializer's code (TypeInitializer.Invoke does
+				// nothing once it has run)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (t.TypeInitializer == null) continue;
+				DynamicMethod cctor = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = cctor.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				cctor.Invoke(null, null);
+			}
+		Runner = new Player.Runner(Printed.Add);
 	}
 
 	// online false: no server, as with no network

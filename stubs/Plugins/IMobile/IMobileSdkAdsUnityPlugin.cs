@@ -3,7 +3,9 @@
 // of each shown ad, and calls back by method name on the observer object as the SDK does.
 // Rule: show(spot) of a registered full-screen spot sends imobileSdkAdsSpotDidReady and then
 // imobileSdkAdsSpotDidClose at once (the ad is shown and closed); an unregistered spot sends
-// imobileSdkAdsSpotDidFail. Inline spots (banner, rectangle, icons) only get an id from show(...).
+// imobileSdkAdsSpotDidFail. With no network, start(spot) of a full-screen spot sends imobileSdkAdsSpotDidFail
+// (the ad cannot be fetched) and show(spot) shows nothing. Inline spots (banner, rectangle, icons) only get an
+// id from show(...).
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -28,8 +30,14 @@ public class IMobileSdkAdsUnityPlugin
 	public static void registerFullScreen(string publisherId, string mediaId, string spotId) { spots[spotId] = true; }
 	public static void registerInline(string publisherId, string mediaId, string spotId) { spots[spotId] = false; }
 
-	// 広告の取得は即時に終わったものとする
-	public static void start(string spotId) { }
+	// 広告の取得は即時に終わったものとする (通信できなければ全画面広告は失敗)
+	public static void start(string spotId)
+	{
+		bool fullScreen;
+		if (Application.internetReachability == NetworkReachability.NotReachable && spots.TryGetValue(spotId, out fullScreen) && fullScreen) {
+			Send("imobileSdkAdsSpotDidFail", spotId);
+		}
+	}
 	public static void stop() { }
 
 	//------------------------------------------------------------------
@@ -41,6 +49,7 @@ public class IMobileSdkAdsUnityPlugin
 			Send("imobileSdkAdsSpotDidFail", spotId);
 			return;
 		}
+		if (Application.internetReachability == NetworkReachability.NotReachable) return;
 		Send("imobileSdkAdsSpotDidReady", spotId);
 		Send("imobileSdkAdsSpotDidClose", spotId);
 	}

@@ -1,0 +1,104 @@
+using System.Collections;
+
+// The start flow: Download (server sync or offline), LoginBonus, JackPot and the ad splash, each as a new user.
+public class StartFlowTests
+{
+	// Download の通信エラー「スキップ」「再接続」, LoginBonus の OK とチップスの OK, JackPot の右フッター
+	const string Skip = "tap 220 575", More = "tap 433 575", Next = "tap 320 840", TipOk = "tap 320 649";
+	const string ErrorText = "通信に失敗しました";
+
+	[Fact]
+	public void FirstLaunchSyncsAndMovesOn()
+	{
+		using (Play play = new Play().Start("Download")) {
+			play.Do("network off", "wait 5");
+			Assert.Contains(ErrorText, play.Screen());
+			play.Do("network on", More);
+			Assert.True(play.WaitFor("LoginBonus"));
+			Assert.StartsWith("usr", SaveManager.userId);
+			Assert.NotEmpty(SaveManager.accessToken);
+			Assert.EndsWith("040000", SaveManager.lastConnectTime);
+			Assert.EndsWith("190000", SaveManager.jackPotTime);
+			Assert.Equal("1100", SaveManager.GetJackPotState()["nextGetCoin"]);
+			Assert.Contains("oneVoice", SaveManager.magicPointCost);
+			Assert.Equal(1.0f, SaveManager.csvVersion);
+		}
+	}
+
+	[Fact]
+	public void SkipPlaysOfflineWithFixedCosts()
+	{
+		using (Play play = new Play().Start("Download", online: false)) {
+			play.Do("wait 5", More, "wait 5");
+			Assert.Contains(ErrorText, play.Screen());
+			play.Do(Skip);
+			Assert.True(play.WaitFor("MainGame"));
+			Assert.True(Global.mOfflineMode);
+			Assert.Equal(15, Global.ConsumptionMagicPoint(GL_ITEM_BUTTON.SIDE_BLOCK));
+			Assert.Equal(5, Global.ConsumptionMagicPoint(GL_ITEM_BUTTON.ONE_VOICE));
+		}
+	}
+
+	[Fact]
+	public void LoginBonusPaysOnceAndNextShowsTheTipFirst()
+	{
+		using (Play play = new Play().Start("Download")) {
+			Assert.True(play.WaitFor("LoginBonus"));
+			play.Do("wait 400");
+			Assert.Equal(50, SaveManager.poolCoin);
+			Assert.Null(SaveManager.GetLoginBonus());
+			play.Do(Next, "wait 5");
+			Assert.Contains("ログインボーナスです", play.Screen());
+			Assert.Equal("LoginBonus", play.Scene);
+			play.Do(TipOk);
+			Assert.True(play.WaitFor("JackPot"));
+			Assert.Equal(50, SaveManager.poolCoin);
+		}
+	}
+
+	// 次回が魔力ポイントの日は「魔力」と書く (コインと書いていた)
+	[Fact]
+	public void NextBonusInMagicPointsIsNamedSo()
+	{
+		Play play = new Play();
+		SaveManager.SetLoginBonus(new Hashtable { { "loginDay", "4" }, { "coin", "0" }, { "magicPoint", "20" }, { "nextCoin", "0" },
+			{ "nextMagicPoint", "30" }, { "nextBigBonusDay", "6" }, { "nectBigBonusCoin", "500" }, { "nectBigBonusMagicPoint", "0" } });
+		Global.SetupForInit();		// as Download's first frame does
+		using (play.Start("LoginBonus")) {
+			play.Do("wait 5");
+			Assert.Contains("次回は魔力30ポイントもらえます", play.Screen());
+			Assert.Equal(20, SaveManager.magicPoint);
+		}
+	}
+
+	[Fact]
+	public void JackPotHitIsAddedAndTapsLeaveOnce()
+	{
+		Play play = new Play();
+		SaveManager.SetJackPotState(new Hashtable { { "getCoin", "1100" }, { "nextGetCoin", "1000" }, { "loginNum", "3" }, { "totalCoin", "1100" } });
+		SaveManager.jackPotScreenChange = true;
+		using (play.Start("JackPot")) {
+			play.Do("wait 600");
+			Assert.Equal(1100, SaveManager.jackPotTotal);
+			Assert.Contains("jp_qb_txt_win", play.Screen());
+			play.Do("tap 320 400", "tap 320 400", "tap 320 400");
+			Assert.True(play.WaitFor("MainGame"));
+			play.Do("wait 30");
+			Assert.Single(play.Printed, "[scene] MainGame");
+		}
+	}
+
+	[Fact]
+	public void AdSplashGoesOnAfterTheAdClosesOrFails()
+	{
+		using (Play play = new Play()) {
+			Global.mNextScreenIMobile = "Title";
+			play.Start("AdSplash");
+			Assert.True(play.WaitFor("Title"));
+			Assert.Empty(Global.mNextScreenIMobile);
+		}
+		using (Play play = new Play().Start("AdSplash", online: false)) {
+			Assert.True(play.WaitFor("Download"));
+		}
+	}
+}
