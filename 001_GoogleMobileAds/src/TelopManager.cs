@@ -1433,7 +1433,7 @@ public class TelopManager{
 			//アップからの表示
 		case TELOP_ACTION_TYPE.ACTION2:
 				Sprite levelUpSprite = telopUnit.levelUpDialog.spriteMain;
-				if(levelUpSprite.IsAnimeForPos() == false){
+				if(levelUpSprite.IsAnimeForPos() == false || flgCloseShow){
 					// Global.level advances here, once the slide-in ends or a tap skips it; the
 					// tap then fades out below in the same frame.
 					Global.level++;

@@ -90,7 +90,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
-		string mPlaying;
+		string mPlaying, mQueued;
 
 		public AnimationState this[string name]
 		{
@@ -110,9 +110,19 @@ namespace UnityEngine
 		}
 		public bool isPlaying { get { return mPlaying != null; } }
 		public bool IsPlaying(string name) { return mPlaying == name; }
-		public bool Play(string animation) { mPlaying = animation; this[animation].time = 0; this[animation].enabled = true; return true; }
-		public AnimationState PlayQueued(string animation) { if (mPlaying == null) Play(animation); return this[animation]; }
-		public void Stop() { mPlaying = null; }
+		public bool Play(string animation) { mPlaying = animation; mQueued = null; this[animation].time = 0; this[animation].enabled = true; return true; }
+		public AnimationState PlayQueued(string animation) { if (mPlaying == null) Play(animation); else mQueued = animation; return this[animation]; }
+		public void Stop() { mPlaying = mQueued = null; }
+		// フレームごと (エンジン): クリップの時間を進め, 長さ (既定 1 秒) に達したら止めて PlayQueued の次へ
+		internal void Advance(float deltaTime)
+		{
+			if (mPlaying == null) return;
+			AnimationState s = this[mPlaying];
+			s.time += deltaTime * s.speed;
+			if (s.time < s.clip.length) return;
+			mPlaying = null;
+			if (mQueued != null) Play(mQueued);
+		}
 	}
 
 	//----------------------------------------------------------------------------

@@ -379,6 +379,7 @@ namespace UnityEngine
 
 			List<MonoBehaviour> live = Live(true);
 			foreach (MonoBehaviour mb in live) if (mb.mStarted && Alive(mb, true)) CallMethod(mb, "Update", null, false);
+			foreach (GameObject go in sObjects.ToArray()) if (go.activeInHierarchy) foreach (Component c in go.mComponents) if (c is Animation) ((Animation)c).Advance(Time.deltaTime);
 			foreach (MonoBehaviour mb in Live(false)) if (Alive(mb, false)) RunInvokes(mb);
 			foreach (MonoBehaviour mb in Live(false)) if (Alive(mb, false)) RunRoutines(mb);
 			foreach (MonoBehaviour mb in live) if (mb.mStarted && Alive(mb, true)) CallMethod(mb, "LateUpdate", null, false);

@@ -1,9 +1,9 @@
 using System.Reflection;
 using UnityEngine;
 
-// The main game's jobs that rest on the engine's physics (issue 13). The engine stand-in simulates no physics
-// or animation, so the tests do what the engine would: move an item below the pocket line as gravity would,
-// send OnTriggerEnter / OnCollisionEnter with the colliding object, and stop an animation when its clip ends.
+// The main game's jobs that rest on the engine's physics (issue 13). The engine stand-in simulates no physics,
+// so the tests do what the engine would: move an item below the pocket line as gravity would (or the mascot
+// along its jump), and send OnTriggerEnter / OnCollisionEnter with the colliding object.
 public class MainGameRulesTests
 {
 	// offline, as after Download's "Skip" (the offline slot table)
@@ -28,21 +28,6 @@ public class MainGameRulesTests
 	static void Hit(GameObject target, GameObject item)
 	{
 		target.SendMessage("OnCollisionEnter", new Collision { collider = item.collider }, SendMessageOptions.RequireReceiver);
-	}
-
-	static void EndClips(params string[] names)
-	{
-		foreach (string name in names)
-			if (GameObject.Find(name) != null) GameObject.Find(name).animation.Stop();
-	}
-
-	static void EndNextHitClips() { EndClips("NextHit00(Clone)", "NextHit01(Clone)", "NextHit02(Clone)", "NextHit03(Clone)", "NextHitBattle(Clone)"); }
-
-	static void EndBattleClips()
-	{
-		Transform battle = GameObject.Find("BattleDrop").transform;
-		for (int i = 0; i < battle.GetChildCount(); i++)
-			if (battle.GetChild(i).animation != null) battle.GetChild(i).animation.Stop();
 	}
 
 	static object Bgm() { return Field(Find<CameraFade>("Main Camera"), "bgmTypeNow"); }
@@ -86,7 +71,7 @@ public class MainGameRulesTests
 			Assert.Equal(count, items.Count);		// inhaled; the charge's drop roll dropped one item
 			Assert.Equal(1, charge.chargeValue);
 			Assert.False(slot.IsAllIdle());
-			for (int i = 0; i < 200 && (charge.chargeValue > 0 || !slot.IsAllIdle()); i++) { play.Do("wait 10"); EndNextHitClips(); }
+			for (int i = 0; i < 200 && (charge.chargeValue > 0 || !slot.IsAllIdle()); i++) play.Do("wait 10");
 			Assert.True(slot.IsAllIdle());
 			Assert.Equal(0, charge.chargeValue);
 		}
@@ -128,7 +113,7 @@ public class MainGameRulesTests
 			Assert.Equal(50, stock.number);
 			Assert.NotNull(GameObject.Find("Light Snow_edit(Clone)"));
 			Assert.Equal(BGM_PLAY.SPECIAL2, Bgm());
-			for (int i = 0; i < 600 && Global.isBonus; i++) { play.Do("wait 10"); EndNextHitClips(); }
+			for (int i = 0; i < 600 && Global.isBonus; i++) play.Do("wait 10");
 			play.Do("wait 150");
 			Assert.False(Global.isBonus || stock.show);
 			Assert.Equal(0, Global.exSlotRot);
@@ -138,23 +123,20 @@ public class MainGameRulesTests
 	}
 
 	[Fact]
-	public void ANextHitReachStopsTheLastReelWhenItsAnimationEnds()
+	public void ANextHitReachStopsTheLastReelAfterItsAnimation()
 	{
-		// a reach saved with its symbols (three MADOKA) and its animation (2)
+		// a reach saved with its symbols (three of symbol 6) and its animation (2)
 		using (Play play = StartMainGame(() => { SaveManager.slotIndex = new[] { 6, 6, 6 }; SaveManager.nextHitIndex = 2; SaveManager.slotChargeNum = 1; })) {
 			SlotManager slot = Find<SlotManager>("Slot Manager");
 			ItemObjectManager items = Find<ItemObjectManager>("Item Object Manager");
 			int count = items.Count;
-			play.Do("wait 400");
-			Assert.NotNull(GameObject.Find("NextHit02(Clone)"));
+			for (int i = 0; i < 600 && GameObject.Find("NextHit02(Clone)") == null; i++) play.Do("wait");
+			play.Do("wait 20");
 			Assert.Equal(BGM_PLAY.SPECIAL, Bgm());
 			Assert.True(slot.IsReelRot(2));
-			EndClips("NextHit02(Clone)");
-			play.Do("wait 5");
-			EndClips("NextHitBattle(Clone)");
 			play.Do("wait 200");
 			Assert.True(slot.IsAllIdle());
-			Assert.Equal(11, items.Count - count);		// the MADOKA prize: 10 coins and her gem
+			Assert.Equal(11, items.Count - count);		// symbol 6's prize: 10 coins and a gem
 			Assert.Equal(BGM_PLAY.NORMAL, Bgm());
 		}
 	}
@@ -278,7 +260,7 @@ public class MainGameRulesTests
 
 	static void WaitBattle(Play play, string state)
 	{
-		for (int i = 0; i < 200 && BattleState() != state; i++) { play.Do("wait 5"); EndBattleClips(); }
+		for (int i = 0; i < 200 && BattleState() != state; i++) play.Do("wait 5");
 	}
 
 	// the first stage made one the fighter always loses: the transform (100 MP) bought before the fight wins it
@@ -295,11 +277,12 @@ public class MainGameRulesTests
 			play.Do("tap 185 518", "wait 3");
 			Assert.Equal(20, Global.magicPoint);
 			WaitBattle(play, "STATE_WIN");
-			play.Do("wait 10", "tap 170 600");		// Drop
+			play.Do("wait 60", "tap 170 600");		// Drop, once the winner's clip has ended and the buttons came in
 			WaitBattle(play, "none");
 			Assert.False(Global.mIsPlayNervousbreakdown);
 			Assert.Equal(pool + 50, Global.poolCoin);		// the first stage's bonus (Csv/BattleModeStageInfo)
 			Assert.Equal(20, Global.magicPoint);
+			Assert.DoesNotContain(play.Printed, line => line.Contains("Exception"));
 		}
 	}
 
@@ -313,8 +296,7 @@ public class MainGameRulesTests
 			StartBattle(play);
 			for (int i = 0; i < 1000 && BattleState() != "STATE_LOSE"; i++) {
 				play.Do("wait 5");
-				EndBattleClips();
-				if (BattleState() == "STATE_WIN") play.Do("wait 10", "tap 470 600");		// Next
+				if (BattleState() == "STATE_WIN") play.Do("wait 60", "tap 470 600");		// Next
 				if (BattleState() == "none") StartBattle(play);						// all five won: again
 			}
 			play.Do("wait 30", "tap 470 600", "wait 3");			// Continue
