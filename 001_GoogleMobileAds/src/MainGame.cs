@@ -557,6 +557,7 @@ public class MainGame : CommonObject {
 		DispAdWallBtn ();
 		DispMagicBuyBtn ();
         RealizationButton();
+        VoiceModeButton();
         RealizationStateDisp();
         SpBatDisp();
         RealizationItemCntDisp();

@@ -92,6 +92,20 @@ public class MainGameTests
 		}
 	}
 
+	// ボイスモードのボタン: 魔力ポイントで解放して VoiceQuest へ; 解放後はそのまま VoiceQuest へ
+	[Fact]
+	public void VoiceModeIsBoughtWithMagicPointsAndLeadsToVoiceQuest()
+	{
+		Play play = new Play();
+		SaveManager.magicPoint = 100;
+		using (ToMainGame(play)) {
+			play.Do("tap 158 794", "wait 5", UseOk);
+			Assert.True(play.WaitFor("VoiceQuest"));
+			Assert.Equal(100 - Global.ConsumptionMagicPoint(GL_ITEM_BUTTON.VOICE_MODE), SaveManager.magicPoint);
+			Assert.True(VoiceMan.GetInstance().IsEnable());
+		}
+	}
+
 	// メニューの行 (y) と行き先; タイトルと終了は確認があり「いいえ」ならとどまる
 	[Theory]
 	[InlineData(372, "StoryBoard", false)]
