@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
-using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -170,48 +169,15 @@ namespace GameServer
 			{
 				return Reply.Status(404);
 			}
-			return new Reply(200, "image/png", BlankPng());
+			return new Reply(200, "image/png", BLANK_PNG);
 		}
 
-		// A 1 x 1 white PNG: signature, IHDR, IDAT (zlib), IEND.
-		private static byte[] BlankPng()
-		{
-			MemoryStream png = new MemoryStream();
-			png.Write(new byte[]{0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A});
-			PngChunk(png, "IHDR", new byte[]{0, 0, 0, 1, 0, 0, 0, 1, 8, 2, 0, 0, 0});	// 1 x 1, 8 bit RGB
-			MemoryStream pixels = new MemoryStream();
-			using(ZLibStream zlib = new ZLibStream(pixels, CompressionLevel.Optimal))
-			{
-				zlib.Write(new byte[]{0, 0xFF, 0xFF, 0xFF});		// filter 0, one white pixel
-			}
-			PngChunk(png, "IDAT", pixels.ToArray());
-			PngChunk(png, "IEND", new byte[0]);
-			return png.ToArray();
-		}
-
-		private static void PngChunk(MemoryStream png, string type, byte[] data)
-		{
-			byte[] typeAndData = new byte[4 + data.Length];
-			Encoding.ASCII.GetBytes(type).CopyTo(typeAndData, 0);
-			data.CopyTo(typeAndData, 4);
-			uint crc = 0xFFFFFFFF;
-			foreach(byte b in typeAndData)
-			{
-				crc ^= b;
-				for(int k = 0; k < 8; k++)
-				{
-					crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-				}
-			}
-			png.Write(BigEndian((uint)data.Length));
-			png.Write(typeAndData);
-			png.Write(BigEndian(~crc));
-		}
-
-		private static byte[] BigEndian(uint value)
-		{
-			return new byte[]{(byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value};
-		}
+		// A 1 x 1 white PNG: signature, IHDR (1 x 1, 8 bit RGB), IDAT (one white pixel, zlib), IEND.
+		private static readonly byte[] BLANK_PNG = {
+			0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A,
+			0x00, 0x00, 0x00, 0x0D, 0x49, 0x48, 0x44, 0x52, 0x00, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00, 0x01, 0x08, 0x02, 0x00, 0x00, 0x00, 0x90, 0x77, 0x53, 0xDE,
+			0x00, 0x00, 0x00, 0x0C, 0x49, 0x44, 0x41, 0x54, 0x78, 0x9C, 0x63, 0xF8, 0xFF, 0xFF, 0x3F, 0x00, 0x05, 0xFE, 0x02, 0xFE, 0x0D, 0xEF, 0x46, 0xB8,
+			0x00, 0x00, 0x00, 0x00, 0x49, 0x45, 0x4E, 0x44, 0xAE, 0x42, 0x60, 0x82};
 
 		//----------------------------------------------------------------
 		// ユーザー (shared by game-server.example and bonus-server.example)

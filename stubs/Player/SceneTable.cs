@@ -88,7 +88,7 @@ namespace Player
 			{
 				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
-				if (t == typeof(Texture) || t == typeof(Texture2D)) f.SetValue(c, new Texture2D(64, 64) { name = f.Name });
+				if (t == typeof(Texture) || t == typeof(Texture2D)) f.SetValue(c, new Texture2D { name = f.Name });
 				else if (t == typeof(AudioClip)) f.SetValue(c, new AudioClip { name = f.Name });
 				else if (t == typeof(Font)) f.SetValue(c, new Font { name = f.Name });
 				else if (t == typeof(Material)) f.SetValue(c, new Material((Shader)null) { name = f.Name });

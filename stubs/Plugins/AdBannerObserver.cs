@@ -4,7 +4,8 @@
 // - the web view and the wall ad open with ShowWebView/ShowWallAd and stay open until the player closes them
 //   with the back key (KeyCode.Escape), as an Android activity closes; the close is seen by the next
 //   IsShowWebView()/IsShownWallAd() call of that frame (Help and AdWall poll them every frame);
-// - the external banner, the copied text, the notification settings are kept in the public fields below.
+// - the copied text and the notification switch are kept in the public fields below; the external banner
+//   and the notification settings are printed to the log.
 using UnityEngine;
 
 public static class AdBannerObserver
@@ -13,14 +14,10 @@ public static class AdBannerObserver
 	// 状態
 	//------------------------------------------------------------------
 	public static string strWebViewUrl;			// 最後に開いたページ
-	public static bool flgShowWebView;			// Web ビュー表示中
+	private static bool flgShowWebView;			// Web ビュー表示中
 	public static bool flgShownWallAd;			// ウォール広告表示中
-	public static bool flgExternalBanner;		// 外部バナー表示中
 	public static string strCopyText;			// クリップボード
 	public static bool flgNotification;			// 通知 ON/OFF
-	public static int valSoundCharacterNo;		// 通知音のキャラクター
-	public static int valNotificationHour = -1;	// ローカル通知の時刻
-	public static int valNotificationMinute = -1;
 
 	// 画面の密度は 1 (dp = pixel)
 	public static int GetDpi(float value) { return (int)value; }
@@ -35,42 +32,35 @@ public static class AdBannerObserver
 		Debug.Log("web view: " + url);
 	}
 	public static void SetIsShowWebView(bool show) { flgShowWebView = show; }
-	public static bool IsShowWebView()
-	{
-		if (flgShowWebView && Input.GetKeyDown(KeyCode.Escape)) {
-			flgShowWebView = false;
-		}
-		return flgShowWebView;
-	}
+	public static bool IsShowWebView() { return IsOpen(ref flgShowWebView); }
 
 	//------------------------------------------------------------------
 	// ウォール広告
 	//------------------------------------------------------------------
 	public static void ShowWallAd() { flgShownWallAd = true; Debug.Log("wall ad"); }
-	public static bool IsShownWallAd()
+	public static bool IsShownWallAd() { return IsOpen(ref flgShownWallAd); }
+
+	// 戻るキーで閉じる
+	private static bool IsOpen(ref bool flgOpen)
 	{
-		if (flgShownWallAd && Input.GetKeyDown(KeyCode.Escape)) {
-			flgShownWallAd = false;
+		if (flgOpen && Input.GetKeyDown(KeyCode.Escape)) {
+			flgOpen = false;
 		}
-		return flgShownWallAd;
+		return flgOpen;
 	}
 
 	//------------------------------------------------------------------
 	// 外部バナー
 	//------------------------------------------------------------------
-	public static void StartExternalBanner() { flgExternalBanner = true; }
+	public static void StartExternalBanner() { Debug.Log("external banner: on"); }
 	public static void UpdateExternalBanner() { }
-	public static void EndExternalBanner() { flgExternalBanner = false; }
+	public static void EndExternalBanner() { Debug.Log("external banner: off"); }
 
 	//------------------------------------------------------------------
 	// クリップボード・通知
 	//------------------------------------------------------------------
 	public static void CopyText(string text) { strCopyText = text; Debug.Log("clipboard: " + text); }
 	public static void SetNotificationState(bool state) { flgNotification = state; }
-	public static void SetSoundCharacterNo(int no) { valSoundCharacterNo = no; }
-	public static void SetLocalNotification(int hour, int minute)
-	{
-		valNotificationHour = hour;
-		valNotificationMinute = minute;
-	}
+	public static void SetSoundCharacterNo(int no) { Debug.Log("notification sound: " + no); }
+	public static void SetLocalNotification(int hour, int minute) { Debug.Log("local notification: " + hour + ":" + minute); }
 }

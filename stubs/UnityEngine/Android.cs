@@ -48,13 +48,15 @@ namespace UnityEngine
 			BindingFlags flags = BindingFlags.Public | (target == null ? BindingFlags.Static : BindingFlags.Instance);
 			foreach (MethodInfo m in mType.GetMethods(flags))
 			{
-				if (m.Name != methodName || m.GetParameters().Length != args.Length) continue;
+				if (m.Name != methodName) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length != args.Length) continue;
 				object[] real = new object[args.Length];
 				bool fits = true;
 				for (int i = 0; i < args.Length; i++)
 				{
 					real[i] = args[i] is AndroidJavaObject ? ((AndroidJavaObject)args[i]).mInstance : args[i];
-					Type p = m.GetParameters()[i].ParameterType;
+					Type p = ps[i].ParameterType;
 					fits &= real[i] == null ? !p.IsValueType : p.IsInstanceOfType(real[i]) || (p.IsPrimitive && real[i].GetType().IsPrimitive);
 				}
 				if (!fits) continue;

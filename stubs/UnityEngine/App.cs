@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	//----------------------------------------------------------------------------
 	public static class Application
@@ -54,8 +54,8 @@ namespace UnityEngine
 	//----------------------------------------------------------------------------
 	public static class Screen
 	{
-		public static int width { get { return EngineHost.ScreenWidth; } }
-		public static int height { get { return EngineHost.ScreenHeight; } }
+		public static int width { get { return 640; } }
+		public static int height { get { return 960; } }
 	}
 
 	//----------------------------------------------------------------------------
@@ -78,21 +78,13 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && sUp; }
 		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && sBack; }
 		public static Vector3 acceleration { get { return sAcceleration; } }
-		public static int touchCount { get { return sHeld || sUp ? 1 : 0; } }
-		public static Touch[] touches
-		{
-			get
-			{
-				if (touchCount == 0) return new Touch[0];
-				return new[] { new Touch { position = mousePosition } };
-			}
-		}
+		public static Touch[] touches { get { return sHeld || sUp ? new[] { new Touch { position = mousePosition } } : new Touch[0]; } }
 	}
 
 	//----------------------------------------------------------------------------
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return EngineHost.DebugBuild; } }
+		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
 		public static void LogError(object message) { EngineHost.Log("[error] " + message); }
 	}
@@ -144,7 +136,6 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
@@ -153,7 +144,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{
@@ -184,16 +174,9 @@ namespace UnityEngine
 	{
 		internal byte[] mBytes;
 		public string text { get { return Encoding.UTF8.GetString(mBytes).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return mBytes; } }
 	}
-	public class Texture : Object
-	{
-		public int width = 64, height = 64;
-	}
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
 	public class Font : Object { }
 	public class AudioClip : Object
 	{
@@ -204,22 +187,20 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly string[] sTextExt = { ".txt", ".csv", ".json", ".bytes", ".xml" };
+		static readonly string sRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		public static Object Load(string path) { return Load(path, null); }
-
-		public static Object Load(string path, Type systemTypeInstance)
+		public static Object Load(string path)
 		{
 			foreach (string ext in sTextExt)
 			{
-				string file = Path.Combine(EngineHost.ResourcesRoot, path + ext);
+				string file = Path.Combine(sRoot, path + ext);
 				if (File.Exists(file)) return new TextAsset { name = Path.GetFileName(path), mBytes = File.ReadAllBytes(file) };
 			}
 			string lower = path.ToLowerInvariant();
-			if (systemTypeInstance == typeof(GameObject) || lower.StartsWith("prefabs/") || lower.StartsWith("effect/"))
-				return Prefab(path);
-			if (systemTypeInstance == typeof(AudioClip) || lower.StartsWith("se/") || lower.StartsWith("bgm/") || lower.StartsWith("voice/") || lower.StartsWith("sound"))
+			if (lower.StartsWith("prefabs/") || lower.StartsWith("effect/")) return Prefab(path);
+			if (lower.StartsWith("se/") || lower.StartsWith("bgm/") || lower.StartsWith("voice/") || lower.StartsWith("sound"))
 				return new AudioClip { name = path };
-			return new Texture2D(64, 64) { name = path };
+			return new Texture2D { name = path };
 		}
 
 		// プレハブ: 表から, なければ空のオブジェクト. シーンには置かず Awake もしない

@@ -27,16 +27,14 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		Dictionary<string, Color> mColors = new Dictionary<string, Color>();
 		public Shader shader;
 		public Texture mainTexture;
-		internal Vector2 mainTextureOffset;
-		public Material(Shader shader) { this.shader = shader; color = Color.white; }
-		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; mColors = new Dictionary<string, Color>(source.mColors); name = source.name; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public void SetColor(string propertyName, Color color) { mColors[propertyName] = color; }
-		Color GetColor(string propertyName) { Color c; return mColors.TryGetValue(propertyName, out c) ? c : Color.white; }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
+		// 色とテクスチャのずれは持たない (読む者がいない)
+		public Color color { set { } }
+		public void SetColor(string propertyName, Color color) { }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 	}
 
 	//----------------------------------------------------------------------------
@@ -49,16 +47,13 @@ namespace UnityEngine
 		{
 			get
 			{
-				Camera named = null;
-				foreach (GameObject go in Engine.sObjects.ToArray())
+				foreach (GameObject go in Engine.sObjects)
 				{
-					if (go == null || !go.activeInHierarchy) continue;
+					if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
 					Camera c = go.GetComponent<Camera>();
-					if (c == null || !c.enabled) continue;
-					if (go.tag == "MainCamera") return c;
-					if (named == null && go.name == "Main Camera") named = c;
+					if (c != null && c.enabled) return c;
 				}
-				return named;
+				return null;
 			}
 		}
 
@@ -80,10 +75,8 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 		public float time;
-		public bool enabled;
 		public AnimationClip clip = new AnimationClip();
 	}
 
@@ -97,7 +90,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s;
-				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { name = name };
+				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState();
 				return s;
 			}
 		}
@@ -106,11 +99,11 @@ namespace UnityEngine
 			Dictionary<string, AnimationState> states = mStates;
 			mStates = new Dictionary<string, AnimationState>();
 			foreach (KeyValuePair<string, AnimationState> p in states)
-				mStates[p.Key] = new AnimationState { name = p.Value.name, speed = p.Value.speed, time = p.Value.time, enabled = p.Value.enabled, clip = p.Value.clip };
+				mStates[p.Key] = new AnimationState { speed = p.Value.speed, time = p.Value.time, clip = p.Value.clip };
 		}
 		public bool isPlaying { get { return mPlaying != null; } }
 		public bool IsPlaying(string name) { return mPlaying == name; }
-		public bool Play(string animation) { mPlaying = animation; mQueued = null; this[animation].time = 0; this[animation].enabled = true; return true; }
+		public bool Play(string animation) { mPlaying = animation; mQueued = null; this[animation].time = 0; return true; }
 		public AnimationState PlayQueued(string animation) { if (mPlaying == null) Play(animation); else mQueued = animation; return this[animation]; }
 		public void Stop() { mPlaying = mQueued = null; }
 		// フレームごと (エンジン): クリップの時間を進め, 長さ (既定 1 秒) に達したら止めて PlayQueued の次へ
@@ -185,6 +178,5 @@ namespace UnityEngine
 		public Collider collider;
 		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the game engine's player loop: the object registry, messages by name, coroutines,
-// Invoke, Destroy at the end of the frame, Instantiate, and the frame itself
-// (Awake, Start, Update, Invoke, coroutines, LateUpdate, OnGUI). Driven through EngineHost.
+// Destroy at the end of the frame, Instantiate, and the frame itself
+// (Awake, Start, Update, coroutines, LateUpdate, OnGUI). Driven through EngineHost.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> sObjects = new List<GameObject>();
 		static List<Object> sDestroyQueue = new List<Object>();
-		static Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, Type), MethodInfo> sMethods = new Dictionary<(Type, string, Type), MethodInfo>();
 		internal static bool sLoading;		// シーン構築中は Awake を後回し
 		internal static string sPendingLevel;
 
@@ -52,7 +52,7 @@ namespace UnityEngine
 		// メソッドを名前で呼ぶ (private も)
 		internal static MethodInfo FindMethod(Type type, string name, object value)
 		{
-			string key = type.FullName + "::" + name + "::" + (value == null ? "" : value.GetType().FullName);
+			(Type, string, Type) key = (type, name, value == null ? null : value.GetType());
 			MethodInfo found;
 			if (sMethods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
@@ -177,7 +177,7 @@ namespace UnityEngine
 			{
 				if (mb.enabled && mb.gameObject.activeInHierarchy) CallMethod(mb, "OnDisable", null, false);
 				CallMethod(mb, "OnDestroy", null, false);
-				mb.mRoutines.Clear(); mb.mInvokes.Clear();
+				mb.mRoutines.Clear();
 			}
 			c.mDestroyed = true;
 		}
@@ -206,7 +206,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
 		{
 			GameObject go = new GameObject(src.name);
-			go.tag = src.tag; go.layer = src.layer; go.mActive = src.mActive;
+			go.tag = src.tag; go.mActive = src.mActive;
 			go.transform.mParent = parent;
 			if (parent != null) parent.mChildren.Add(go.transform);
 			go.transform.mLocalPosition = src.transform.mLocalPosition;
@@ -285,12 +285,6 @@ namespace UnityEngine
 			internal List<Routine> waiters = new List<Routine>();	// この終わりを待つもの
 		}
 
-		internal sealed class Invocation
-		{
-			internal string name;
-			internal float at, rate;
-		}
-
 		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator e, string name)
 		{
 			Routine r = new Routine { name = name, owner = mb };
@@ -341,22 +335,12 @@ namespace UnityEngine
 			mb.mRoutines.RemoveAll(x => x.done);
 		}
 
-		static void RunInvokes(MonoBehaviour mb)
-		{
-			foreach (Invocation i in mb.mInvokes.ToArray())
-			{
-				if (Time.time + 1e-4f < i.at || !mb.mInvokes.Contains(i)) continue;
-				if (i.rate >= 0) i.at += Math.Max(i.rate, 0.0001f); else mb.mInvokes.Remove(i);
-				if (!CallMethod(mb, i.name, null, false)) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + i.name + " couldn't be called.");
-			}
-		}
-
 		//----------------------------------------------------------------------------
 		// 1 フレーム
 		static List<MonoBehaviour> Live(bool enabledOnly)
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in sObjects.ToArray())
+			foreach (GameObject go in sObjects)
 				if (go != null && go.activeInHierarchy)
 					foreach (Component c in go.mComponents)
 					{
@@ -379,8 +363,7 @@ namespace UnityEngine
 
 			List<MonoBehaviour> live = Live(true);
 			foreach (MonoBehaviour mb in live) if (mb.mStarted && Alive(mb, true)) CallMethod(mb, "Update", null, false);
-			foreach (GameObject go in sObjects.ToArray()) if (go.activeInHierarchy) foreach (Component c in go.mComponents) if (c is Animation) ((Animation)c).Advance(Time.deltaTime);
-			foreach (MonoBehaviour mb in Live(false)) if (Alive(mb, false)) RunInvokes(mb);
+			foreach (GameObject go in sObjects) if (go.activeInHierarchy) foreach (Component c in go.mComponents) if (c is Animation) ((Animation)c).Advance(Time.deltaTime);
 			foreach (MonoBehaviour mb in Live(false)) if (Alive(mb, false)) RunRoutines(mb);
 			foreach (MonoBehaviour mb in live) if (mb.mStarted && Alive(mb, true)) CallMethod(mb, "LateUpdate", null, false);
 

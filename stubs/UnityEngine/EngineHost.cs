@@ -2,7 +2,6 @@
 // tests drive the engine through it: settings, scene loading, frames, the player's input and the screen as text.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 
 namespace UnityEngine
@@ -17,11 +16,7 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;	// Debug.Log などの行
 		public static string ServerUrl;							// "*.example" への要求の行き先; 空なら通信できない
 		public static string PrefsFile = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
-		public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
-		public static float FrameTime = 1f / 30f;
-		public static int ScreenWidth = 640, ScreenHeight = 960;
-		public static bool DebugBuild;
-		public static int RandomSeed = 1;
+		const float FrameTime = 1f / 30f;
 
 		//----------------------------------------------------------------------------
 		// 状態
@@ -40,7 +35,7 @@ namespace UnityEngine
 			sPress = sRelease = sBack = sShake = false;
 			GUI.sRecords = new List<GuiRecord>(); GUI.sLast = new List<GuiRecord>(); GUI.sTyped = null;
 			PlayerPrefs.Forget();
-			Random.Seed(RandomSeed);
+			Random.Seed(1);
 			CurrentScene = null;
 			QuitRequested = false;
 			OpenedUrls = new List<string>();
@@ -112,8 +107,6 @@ namespace UnityEngine
 
 		//----------------------------------------------------------------------------
 		// 画面
-		public static List<GuiRecord> Drawn { get { return GUI.sLast; } }
-
 		// 最後のフレームで OnGUI が描いたもの, 1 行に 1 つ
 		public static string ScreenText()
 		{

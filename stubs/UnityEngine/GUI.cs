@@ -1,7 +1,6 @@
 // Stand-in for the game engine's immediate-mode GUI: nothing is drawn; each frame's calls are kept
-// (kind, texture name, text, rect) for EngineHost.Drawn / ScreenText. GUI.Button and GUI.TextField answer
-// the player's input: a button is pressed by a press and release inside it; text typed after a tap goes to
-// the field under the tap.
+// (kind, texture name, text, rect) for EngineHost.ScreenText. GUI.TextField answers the player's input:
+// text typed after a tap goes to the field under the tap.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,9 +10,9 @@ namespace UnityEngine
 
 	//----------------------------------------------------------------------------
 	// 1 回の描画の記録
-	public sealed class GuiRecord
+	internal sealed class GuiRecord
 	{
-		public string Kind;		// "texture", "label", "button", "textfield"
+		public string Kind;		// "texture", "label", "textfield"
 		public string Texture;	// テクスチャ名 (なければ null)
 		public string Text;		// 文字 (なければ null)
 		public Rect Rect;		// GUI 座標 (左上が原点)
@@ -30,14 +29,12 @@ namespace UnityEngine
 		internal static List<GuiRecord> sRecords = new List<GuiRecord>();
 		internal static List<GuiRecord> sLast = new List<GuiRecord>();
 		internal static string sTyped;		// 次のフレームで入力欄へ
-		static bool sUsed;					// このフレームのクリックはボタンが使った
 		static GUISkin sSkin = new GUISkin();
 
-		public static GUISkin skin { get { return sSkin; } set { sSkin = value; } }
+		public static GUISkin skin { get { return sSkin; } }
 		public static Color color = Color.white;
-		public static int depth;
 
-		internal static void BeginFrame() { sRecords = new List<GuiRecord>(); sUsed = false; color = Color.white; }
+		internal static void BeginFrame() { sRecords = new List<GuiRecord>(); color = Color.white; }
 		internal static void EndFrame() { sLast = sRecords; sTyped = null; }
 
 		static void Record(string kind, Rect rect, Texture tex, string text)
@@ -47,34 +44,18 @@ namespace UnityEngine
 
 		//----------------------------------------------------------------------------
 		public static void DrawTexture(Rect position, Texture image) { Record("texture", position, image, null); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Record("texture", position, image, null); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { Record("texture", position, image, null); }
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { Record("texture", position, image, null); }
 		public static void Label(Rect position, string text) { Record("label", position, null, text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, null, text); }
 
 		//----------------------------------------------------------------------------
-		public static bool Button(Rect position, string text) { return Pressed(position, null, text); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(position, null, text); }
-		public static bool Button(Rect position, Texture image) { return Pressed(position, image, null); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Pressed(position, image, null); }
-		static bool Pressed(Rect position, Texture image, string text)
-		{
-			Record("button", position, image, text);
-			if (sUsed || !Input.sUp || !position.Contains(Input.sGuiPos) || !position.Contains(Input.sDownGuiPos)) return false;
-			sUsed = true;
-			return true;
-		}
-
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1, null); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, null); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
 			if (sTyped != null && position.Contains(Input.sDownGuiPos))
 			{
 				text = (text ?? "") + sTyped;
-				if (maxLength >= 0 && text.Length > maxLength) text = text.Substring(0, maxLength);
+				if (text.Length > maxLength) text = text.Substring(0, maxLength);
 				sTyped = null;
 			}
 			Record("textfield", position, null, text);
@@ -101,7 +82,6 @@ namespace UnityEngine
 		{
 			font = other.font; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap;
 			normal = new GUIStyleState { textColor = other.normal.textColor };
-			border = new RectOffset(other.border.left, other.border.right, other.border.top, other.border.bottom);
 		}
 		public Font font;
 		public int fontSize;
@@ -116,10 +96,5 @@ namespace UnityEngine
 		public Color textColor = Color.black;
 	}
 
-	public sealed class RectOffset
-	{
-		public int left, right, top, bottom;
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-	}
+	public sealed class RectOffset { }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the game engine's object model: Object, GameObject, Component, Behaviour, MonoBehaviour.
 // GameObjects live in a registry (EngineHost); components are found by type, generic or class name;
-// messages and Invoke call methods by name, private ones too; Destroy takes effect at the end of the frame.
+// messages call methods by name, private ones too; Destroy takes effect at the end of the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation); }
 
-		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.mDestroyed; }
 		public static bool operator ==(Object a, Object b)
 		{
 			bool an = ReferenceEquals(a, null) || a.mDestroyed, bn = ReferenceEquals(b, null) || b.mDestroyed;
@@ -54,7 +53,6 @@ namespace UnityEngine
 		}
 
 		public string tag;
-		public int layer;
 
 		public Transform transform { get { return mTransform; } }
 		public GameObject gameObject { get { return this; } }
@@ -67,7 +65,7 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public bool activeSelf { get { return mActive; } }
-		public bool activeInHierarchy { get { return mActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return mActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
 		{
 			if (mActive == value) return;
@@ -127,12 +125,9 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
 		public Animation animation { get { return mGameObject.animation; } }
 		public Camera camera { get { return mGameObject.camera; } }
-		public AudioSource audio { get { return mGameObject.audio; } }
-		public ParticleSystem particleSystem { get { return mGameObject.particleSystem; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
+		public string tag { get { return mGameObject.tag; } }
 		public override string name { get { return mGameObject == null ? base.name : mGameObject.name; } set { if (mGameObject == null) base.name = value; else mGameObject.name = value; } }
 
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
 		public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
@@ -159,7 +154,6 @@ namespace UnityEngine
 	{
 		internal bool mAwoken, mStarted;
 		internal List<Engine.Routine> mRoutines = new List<Engine.Routine>();
-		internal List<Engine.Invocation> mInvokes = new List<Engine.Invocation>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName)
@@ -170,9 +164,6 @@ namespace UnityEngine
 			return e == null ? null : Engine.StartRoutine(this, e, methodName);
 		}
 		public void StopCoroutine(string methodName) { foreach (Engine.Routine r in mRoutines) if (r.name == methodName) r.done = true; }
-
-		public void Invoke(string methodName, float time) { mInvokes.Add(new Engine.Invocation { name = methodName, at = Time.time + time, rate = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { mInvokes.Add(new Engine.Invocation { name = methodName, at = Time.time + time, rate = repeatRate }); }
 	}
 
 	//----------------------------------------------------------------------------

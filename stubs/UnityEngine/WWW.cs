@@ -87,13 +87,12 @@ namespace UnityEngine
 			EngineHost.Log("[www] " + (postData == null ? "GET " : "POST ") + address + (error != null ? " -> " + error : ""));
 		}
 
-		public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-		// 空白は +, 英数字と -_. 以外は %xx (小文字)
-		public static string EscapeURL(string s, Encoding e)
+		// 空白は +, 英数字と -_. 以外は UTF-8 の %xx (小文字)
+		public static string EscapeURL(string s)
 		{
 			if (s == null) return null;
 			StringBuilder b = new StringBuilder();
-			foreach (byte c in e.GetBytes(s))
+			foreach (byte c in Encoding.UTF8.GetBytes(s))
 			{
 				if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.') b.Append((char)c);
 				else if (c == ' ') b.Append('+');

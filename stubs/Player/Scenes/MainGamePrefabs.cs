@@ -43,12 +43,6 @@ namespace Player
 		[Prefab("Prefabs/ItemObject/GriefSeed12")] static GameObject PrefabSeed12() { return Item(ITEM_OBJ_TYPE.GRIEF_SEED_E, 0, 10, 5); }
 
 		// スペシャルアイテム 50..59 × 0..3: パスから種類と番号
-		static GameObject SpecialItem(string path)
-		{
-			string[] n = path.Substring(path.LastIndexOf("SpecialItem") + 11).Split('_');
-			return Item((ITEM_OBJ_TYPE)int.Parse(n[0]), int.Parse(n[1]), 10, 0);
-		}
-
 		[Prefab("Prefabs/ItemObject/SpecialItem50_0")] [Prefab("Prefabs/ItemObject/SpecialItem50_1")] [Prefab("Prefabs/ItemObject/SpecialItem50_2")] [Prefab("Prefabs/ItemObject/SpecialItem50_3")]
 		[Prefab("Prefabs/ItemObject/SpecialItem51_0")] [Prefab("Prefabs/ItemObject/SpecialItem51_1")] [Prefab("Prefabs/ItemObject/SpecialItem51_2")] [Prefab("Prefabs/ItemObject/SpecialItem51_3")]
 		[Prefab("Prefabs/ItemObject/SpecialItem52_0")] [Prefab("Prefabs/ItemObject/SpecialItem52_1")] [Prefab("Prefabs/ItemObject/SpecialItem52_2")] [Prefab("Prefabs/ItemObject/SpecialItem52_3")]
@@ -59,7 +53,11 @@ namespace Player
 		[Prefab("Prefabs/ItemObject/SpecialItem57_0")] [Prefab("Prefabs/ItemObject/SpecialItem57_1")] [Prefab("Prefabs/ItemObject/SpecialItem57_2")] [Prefab("Prefabs/ItemObject/SpecialItem57_3")]
 		[Prefab("Prefabs/ItemObject/SpecialItem58_0")] [Prefab("Prefabs/ItemObject/SpecialItem58_1")] [Prefab("Prefabs/ItemObject/SpecialItem58_2")] [Prefab("Prefabs/ItemObject/SpecialItem58_3")]
 		[Prefab("Prefabs/ItemObject/SpecialItem59_0")] [Prefab("Prefabs/ItemObject/SpecialItem59_1")] [Prefab("Prefabs/ItemObject/SpecialItem59_2")] [Prefab("Prefabs/ItemObject/SpecialItem59_3")]
-		static GameObject PrefabSpecialItem(string path) { return SpecialItem(path); }
+		static GameObject PrefabSpecialItem(string path)
+		{
+			string[] n = path.Substring(path.LastIndexOf("SpecialItem") + 11).Split('_');
+			return Item((ITEM_OBJ_TYPE)int.Parse(n[0]), int.Parse(n[1]), 10, 0);
+		}
 
 		//----------------------------------------------------------------------------
 		// 台, スロット, 表示
@@ -112,9 +110,8 @@ namespace Player
 			return go;
 		}
 
-		[Prefab("Prefabs/GetPointType0")] static GameObject PrefabGetPoint0() { return Make("GetPointType0", typeof(GetPoint), typeof(Renderer)); }
-		[Prefab("Prefabs/GetPointType1")] static GameObject PrefabGetPoint1() { return Make("GetPointType1", typeof(GetPoint), typeof(Renderer)); }
-		[Prefab("Prefabs/GetPointType3")] static GameObject PrefabGetPoint3() { return Make("GetPointType3", typeof(GetPoint), typeof(Renderer)); }
+		[Prefab("Prefabs/GetPointType0")] [Prefab("Prefabs/GetPointType1")] [Prefab("Prefabs/GetPointType3")]
+		static GameObject PrefabGetPoint(string path) { return Make(path.Substring(path.LastIndexOf('/') + 1), typeof(GetPoint), typeof(Renderer)); }
 
 		//----------------------------------------------------------------------------
 		// 初回のガイド
@@ -187,7 +184,8 @@ namespace Player
 		[Prefab("Prefabs/BattleDrop/MagicalGile/BattleDrop_kyoko")] [Prefab("Prefabs/BattleDrop/MagicalGile/BattleDrop_homura2")]
 		[Prefab("Prefabs/BattleDrop/MagicalGile/BattleDrop_madoka2")]
 		[Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch01")] [Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch02")]
-		[Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch03")]
+		[Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch03")] [Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch04")]
+		[Prefab("Prefabs/BattleDrop/Witch/BattleDrop_Witch05")]
 		static GameObject PrefabBattleAnim(string path) { return Make(path.Substring(path.LastIndexOf('/') + 1), typeof(Animation), typeof(Renderer)); }
 
 		// 粒子 (再生していない)

@@ -18,8 +18,8 @@ public class IMobileSdkAdsUnityPlugin
 	//------------------------------------------------------------------
 	// 状態
 	//------------------------------------------------------------------
-	public static string strObserver;										// 通知先オブジェクト名
-	public static Dictionary<string, bool> spots = new Dictionary<string, bool>();	// 登録スポット (true = 全画面)
+	private static string strObserver;										// 通知先オブジェクト名
+	private static Dictionary<string, bool> spots = new Dictionary<string, bool>();	// 登録スポット (true = 全画面)
 	public static Dictionary<int, bool> visibility = new Dictionary<int, bool>();	// show で渡した id と表示状態
 	private static int valLastId;
 
