@@ -36,13 +36,13 @@ public class CsvBase
 			}
 			string[] cells = line.Split(',');
 			if (keys == null) {
-				keys = cells;
+				keys = System.Array.ConvertAll(cells, key => key.Trim());
 				arrayTables = new ArrayList();
 				continue;
 			}
 			Hashtable table = new Hashtable();
 			for (int i = 0; i < keys.Length; i++) {
-				table[keys[i].Trim()] = i < cells.Length ? cells[i].Trim() : string.Empty;
+				table[keys[i]] = i < cells.Length ? cells[i].Trim() : string.Empty;
 			}
 			arrayTables.Add(table);
 		}

@@ -14,9 +14,10 @@ public partial class GameController
 	{
 		shakeLightOnArray = new ArrayList();
 		shakeLightOffArray = new ArrayList();
-		for (int i = 1; GameObject.Find("ShakeLightOn" + i) != null; i++)
+		GameObject objOn;
+		for (int i = 1; (objOn = GameObject.Find("ShakeLightOn" + i)) != null; i++)
 		{
-			shakeLightOnArray.Add(GameObject.Find("ShakeLightOn" + i));
+			shakeLightOnArray.Add(objOn);
 			shakeLightOffArray.Add(GameObject.Find("ShakeLightOff" + i));
 		}
 		UpdateShakeLight();

@@ -36,6 +36,7 @@ public class ItemShop : CommonBase
 			page.id = i;
 			page.pushedCallBackFunc = SelectItem;
 			page.boughtCallBackFunc = boughtCallBackFunc;
+			page.delegateFirstPushedFunc = delegateFirstPushedFunc;
 			arrayPage.Add(page);
 		}
 		selectPage = 0;
@@ -71,7 +72,6 @@ public class ItemShop : CommonBase
 		{
 			page.offsetPosX = offsetPosX;
 			page.selectLocked = selectLocked;
-			page.delegateFirstPushedFunc = delegateFirstPushedFunc;
 			page.Disp();
 		}
 	}
@@ -83,7 +83,6 @@ public class ItemShop : CommonBase
 	{
 		if (selectLocked)
 		{
-			vecTouchPos = Input.mousePosition;
 			flgTouchLock = true;
 			offsetPosX = currentOffsetPosX;
 			return;
@@ -93,7 +92,7 @@ public class ItemShop : CommonBase
 		if (Input.GetMouseButtonDown(0))
 		{
 			vecTouchPos = Input.mousePosition;
-			float posY = Screen.height - vecTouchPos.y;
+			float posY = GetTouchPosition().y;
 			flgTouchLock = !(posY >= rect.y && posY <= rect.y + rect.height);
 			valOffsetPosX = offsetPosX;
 		}

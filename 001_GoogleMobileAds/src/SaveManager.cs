@@ -131,7 +131,7 @@ public static class SaveManager {
 
 	public static void UseItem(GL_ITEM_TYPE type, int num)
 	{
-		PlayerPrefs.SetString(Key(GL_SAVEDATA_TYPE.ITEM, (int)type), (GetItemCount(type) - num).ToString());
+		BuyItem(type, -num);
 	}
 
 	// 最後に購入したアイテムの種類.

@@ -188,8 +188,12 @@ public class Sprite : CommonBase
 			if (textStyle == null) {
 				GUI.Label(rectText, text);
 			} else {
-				GUIStyle style = new GUIStyle(textStyle);
-				style.fontSize = (int)(textStyle.fontSize * scaleHeightForText);
+				// 拡大する時だけ文字の大きさを変えた複製で描く
+				GUIStyle style = textStyle;
+				if (scaleHeightForText != 1.0f) {
+					style = new GUIStyle(textStyle);
+					style.fontSize = (int)(textStyle.fontSize * scaleHeightForText);
+				}
 				GUI.Label(rectText, text, style);
 			}
 		}
