@@ -22,6 +22,8 @@ public class CollectionTests
 		using (play.Start("StoryBoard")) {
 			string screen = play.Do("wait 30", "screen");
 			Assert.EndsWith("03_story_no_1\ntexture (503,747 38x46) Texture/Common/Number/03_story_no_2", screen);
+			// drawn by depth: the right arrow (1100), queued before the cast buttons (200), comes after them
+			Assert.True(screen.IndexOf("Texture/Common/Button/00arrow_n") > screen.LastIndexOf("cor_btn_"));
 			play.Do(RightArrow, "wait 30", CoinCard);
 			Assert.True(play.WaitFor("StoryBoardCharacter"));
 			Assert.Contains("Texture/StoryBoard/cor_title_coin", play.Do("wait 30", "screen"));

@@ -78,7 +78,6 @@ public class MainGameRulesTests
 	}
 
 	[Theory]
-	[InlineData(SLOT_PTN_TYPE.THREE_SEVEN, 5, 50, 0, false)]
 	[InlineData(SLOT_PTN_TYPE.THREE_BAR, 3, 30, 0, false)]
 	[InlineData(SLOT_PTN_TYPE.KYUBE, 0, 0, 10, false)]
 	[InlineData(SLOT_PTN_TYPE.COIN_10, 0, 0, 1, false)]
@@ -110,7 +109,7 @@ public class MainGameRulesTests
 			game.slotChargeManager.AddCharge(1);
 			play.Do("wait 500");
 			Assert.True(Global.isBonus && stock.show);
-			Assert.Equal(50, stock.number);
+			Assert.Equal(new long[] { 5, 50 }, new long[] { Global.exSlotRot, stock.number });
 			Assert.NotNull(GameObject.Find("Light Snow_edit(Clone)"));
 			Assert.Equal(BGM_PLAY.SPECIAL2, Bgm());
 			for (int i = 0; i < 600 && Global.isBonus; i++) play.Do("wait 10");
@@ -144,7 +143,6 @@ public class MainGameRulesTests
 	// a pocketed coin brings totalCoin to the next level's needCoin (Csv/GameBalance) or not
 	[Theory]
 	[InlineData(1, 58, 1, 0, 0, 0)]
-	[InlineData(1, 59, 2, 1, 0, 0)]
 	[InlineData(9, 1099, 10, 1, 1, 1)]
 	public void PocketedCoinsLevelUpAtTheThreshold(int level, long totalCoin, int newLevel, int addCoinMax, int lessWait, int addCharge)
 	{

@@ -15,6 +15,10 @@ public class MainGameTests
 			Assert.True(play.WaitFor("LoginBonus"));
 			play.Do("wait 400", "tap 320 840", "wait 5", TipOk);
 			Assert.True(play.WaitFor("JackPot"));
+			// a Monday not the 7th (no event telop) with the jackpot sync a day off, whatever the real clock says
+			Global.SetDayOfWeek("Monday");
+			Global.mSevenDay = false;
+			Global.mJackPotCnnectTime = DateTime.Now.AddDays(1).ToString("yyyyMMddHHmmss");
 			atJackPot?.Invoke();
 			play.Do("wait 300", "tap 549 920");
 		} else {

@@ -8,10 +8,7 @@ public class SaveManagerTests
 	[Fact]
 	public void StoryStateAndBattleDropStateSurviveReload()
 	{
-		string prefsFile = EngineHost.PrefsFile;
-		EngineHost.PrefsFile = Path.Combine(Path.GetTempPath(), "save-" + Guid.NewGuid() + ".txt");
-		try {
-			EngineHost.Reset();
+		using (new Play()) {
 			SaveManager.SetStoryState(0, (ITEM_OBJ_TYPE)10000, 2, -1);
 			Hashtable state = new Hashtable();
 			state["PathGetType"] = "a=b&c";
@@ -26,9 +23,6 @@ public class SaveManagerTests
 			Assert.True(SaveManager.BattleDropHasKey());
 			Assert.Equal("a=b&c", SaveManager.GetBattleDropState()["PathGetType"]);
 			Assert.Equal("0", SaveManager.GetBattleDropState()["bonusListSize"]);
-		} finally {
-			File.Delete(EngineHost.PrefsFile);
-			EngineHost.PrefsFile = prefsFile;
 		}
 	}
 }

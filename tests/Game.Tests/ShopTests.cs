@@ -55,7 +55,6 @@ public class ShopTests
 	[Fact]
 	public void PaidRemoveAdsHidesTheAds()
 	{
-		IMobileSdkAdsUnityPlugin.visibility.Clear();	// 前のテストの広告
 		using (Play play = new Play().Start("ShopForAndroid")) {
 			BillingService.NextPurchaseSucceeds = true;
 			play.Do("wait 30");

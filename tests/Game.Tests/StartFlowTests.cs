@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Reflection;
+using UnityEngine;
 
 // The start flow: Download (server sync or offline), LoginBonus, JackPot and the ad splash, each as a new user.
 public class StartFlowTests
@@ -68,6 +70,17 @@ public class StartFlowTests
 			play.Do("wait 5");
 			Assert.Contains("次回は魔力30ポイントもらえます", play.Screen());
 			Assert.Equal(20, SaveManager.magicPoint);
+		}
+	}
+
+	// 今日の分は 2, 3 番目 (coin, magicPoint): 翌日が魔力の日 (4 日目) でも取っておく (3, 4 番目を見ていた)
+	[Fact]
+	public void TodaysBonusIsKeptWhenTomorrowPaysMagicPoints()
+	{
+		using (new Play()) {
+			DownLoad download = new GameObject("Main Camera").AddComponent<DownLoad>();
+			typeof(DownLoad).GetMethod("LoginBonusCallBack", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(download, new object[] { "4,50,0,0,30,6,500,0" });
+			Assert.Equal("50", SaveManager.GetLoginBonus()["coin"]);
 		}
 	}
 

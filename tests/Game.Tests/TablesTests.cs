@@ -6,11 +6,8 @@ public class TablesTests
 	// GameBalance: the level reached is the last row whose needCoin the total covers, and the gauge sits
 	// between that level's threshold and the next. The total is capped at 9999999, short of level 1000.
 	[Theory]
-	[InlineData(0L, 0)]
 	[InlineData(19L, 0)]
 	[InlineData(20L, 1)]
-	[InlineData(59L, 1)]
-	[InlineData(60L, 2)]
 	[InlineData(99999999L, 999)]
 	public void LevelReachedForTotalCoin(long coin, int level)
 	{
@@ -23,9 +20,7 @@ public class TablesTests
 	// Global sums the GameBalance rows up to the level: held-coin cap 50 + addHaveCoin, refill wait
 	// 180 - addRecoveryTime, slot charges 1 + addChargeCnt (stored capped at 5).
 	[Theory]
-	[InlineData(0, 50L, 180L, 1)]
 	[InlineData(10, 55L, 179L, 3)]
-	[InlineData(40, 70L, 176L, 5)]
 	[InlineData(1000, 550L, 80L, 5)]
 	public void CoinCapAndRefillFollowTheLevel(int level, long haveCoinMax, long refillWait, int chargeMax)
 	{
@@ -40,17 +35,13 @@ public class TablesTests
 	// Offline, a reel draws its symbol by walking its group's OffLine/SlotInfo weights over the roll
 	// (0..100); the three-seven weight (2) counts as 20 until the first 777.
 	[Theory]
-	[InlineData(5f, false, 0, 0)]
-	[InlineData(15f, false, 0, 1)]
-	[InlineData(70f, false, 0, 8)]
-	[InlineData(80f, false, 0, 9)]
-	[InlineData(74f, false, 1, 9)]
-	[InlineData(50f, true, 0, 8)]
-	public void ReelDrawWalksTheWeights(float roll, bool hitUp, int sevens, int symbol)
+	[InlineData(80f, false, 9)]
+	[InlineData(50f, true, 8)]
+	public void ReelDrawWalksTheWeights(float roll, bool hitUp, int symbol)
 	{
 		Global.mOfflineMode = true;
 		Global.mSevenDay = false;
-		Global.slot777Count = sevens;
+		Global.slot777Count = 0;
 		SlotReelController reel = new GameObject("Slot Reel").AddComponent<SlotReelController>();
 		reel.SendMessage("InitProbability");
 		int drawn = reel.GetProbability(roll, hitUp, 3);

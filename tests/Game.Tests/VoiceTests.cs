@@ -13,10 +13,7 @@ public class VoiceTests
 	[Fact]
 	public void BoughtAndHeardLinesAreRememberedAcrossRestart()
 	{
-		string prefsFile = EngineHost.PrefsFile;
-		EngineHost.PrefsFile = Path.Combine(Path.GetTempPath(), "voice-" + Guid.NewGuid() + ".txt");
-		try {
-			EngineHost.Reset();
+		using (new Play()) {
 			VoiceMan voiceMan = NewVoiceMan();
 			voiceMan.SetEnable();
 			voiceMan.BuyItem(voiceMan.GetVoiceItemById(87000));
@@ -30,9 +27,6 @@ public class VoiceTests
 			Assert.True(restarted.GetVoiceItemById(87000)._isPlayed);
 			Assert.True(restarted.GetVoiceItemById(88100)._isPlayed);
 			Assert.False(restarted.GetVoiceItemById(88000)._isPlayed);
-		} finally {
-			File.Delete(EngineHost.PrefsFile);
-			EngineHost.PrefsFile = prefsFile;
 		}
 	}
 }
