@@ -18,7 +18,7 @@ public static class Global {
 	* チェック.
 	* @param	reset	リセットするか.
 	*/
-	public static bool IsInit(bool reset = true)
+	public static bool IsInit(bool reset = false)
 	{
 		// This returns the previous flag. With reset, it also clears the flag, so only the first
 		// caller sees true.

@@ -370,8 +370,10 @@ public class LoginBonus : CommonObject
 			mConfitmMenuTips.offsetPosX = (Screen.width - mConfitmMenuTips.boundingBoxWidth) / 2.0f;
 			mConfitmMenuTips.offsetPosY = (Screen.height - mConfitmMenuTips.boundingBoxHeight) / 2.0f;
 			
-			// The tip is marked as seen as soon as the menu is built, not when OK is pressed.
+			// The tip is marked as seen as soon as the menu is built, not when OK is pressed, and saved at
+			// once: until JackPot takes the init flag, SetupForInit reloads the tips from the save every frame.
 			Global.SetTipsListState( (int)GL_FIRST_TIPS.TIPS_LOGIN_BONUS, true ); 
+			SaveManager.SetTipsState( Global.GetTipsState() );
 
 		}
 		

@@ -113,6 +113,8 @@ public class CollectionTests
 		Play play = new Play();
 		SaveManager.magicPoint = 7;
 		MagicCosts();
+		Global.SetupForInit();
+		Global.IsInit(true);			// as the main game, which leads here, has done
 		VoiceMan voices = VoiceMan.GetInstance();
 		foreach (VoiceItem item in voices.GetVoiceItemList(VoiceItem.Character.Sayaka)) voices.BuyItem(item);
 		using (play.Start("VoiceQuest")) {

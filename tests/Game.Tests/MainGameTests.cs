@@ -15,6 +15,7 @@ public class MainGameTests
 			Assert.True(play.WaitFor("LoginBonus"));
 			play.Do("wait 400", "tap 320 840", "wait 5", TipOk);
 			Assert.True(play.WaitFor("JackPot"));
+			play.Do("wait");		// JackPot's first frame loads the save into Global (SetupForInit)
 			// a Monday not the 7th (no event telop) with the jackpot sync a day off, whatever the real clock says
 			Global.SetDayOfWeek("Monday");
 			Global.mSevenDay = false;

@@ -84,20 +84,30 @@ public class StartFlowTests
 		}
 	}
 
+	// 当選はログインボーナスの日にも MainGame まで届く (LoginBonus が初期化フラグを取ってしまい、MainGame は古い合計を落としていた)
 	[Fact]
-	public void JackPotHitIsAddedAndTapsLeaveOnce()
+	public void JackPotHitAfterALoginBonusIsDroppedWhole()
 	{
 		Play play = new Play();
-		SaveManager.SetJackPotState(new Hashtable { { "getCoin", "1100" }, { "nextGetCoin", "1000" }, { "loginNum", "3" }, { "totalCoin", "1100" } });
+		SaveManager.SetLoginBonus(new Hashtable { { "loginDay", "2" }, { "coin", "50" }, { "magicPoint", "0" }, { "nextCoin", "50" },
+			{ "nextMagicPoint", "0" }, { "nextBigBonusDay", "6" }, { "nectBigBonusCoin", "500" }, { "nectBigBonusMagicPoint", "0" } });
+		SaveManager.SetJackPotState(new Hashtable { { "getCoin", "1500" }, { "nextGetCoin", "1000" }, { "loginNum", "4" }, { "totalCoin", "1500" } });
 		SaveManager.jackPotScreenChange = true;
-		using (play.Start("JackPot")) {
+		SaveManager.jackPotTotal = 200;
+		Global.SetupForInit();		// as Download's first frame does
+		using (play.Start("LoginBonus")) {
+			play.Do("wait 400", Next, "wait 5", TipOk);
+			Assert.True(play.WaitFor("JackPot"));
 			play.Do("wait 600");
-			Assert.Equal(1100, SaveManager.jackPotTotal);
+			Assert.Equal(1700, SaveManager.jackPotTotal);
 			Assert.Contains("jp_qb_txt_win", play.Screen());
 			play.Do("tap 320 400", "tap 320 400", "tap 320 400");
 			Assert.True(play.WaitFor("MainGame"));
-			play.Do("wait 30");
+			play.Do("wait 30", "pause");
 			Assert.Single(play.Printed, "[scene] MainGame");
+			Assert.Equal(0, SaveManager.jackPotTotal);
+			Assert.Equal("1700", SaveManager.GetDropItemState(SLOT_PTN_TYPE.JACK_POT)["dropAdd"]);
+			Assert.True(SaveManager.GetTipsState()[(int)GL_FIRST_TIPS.TIPS_LOGIN_BONUS]);
 		}
 	}
 
