@@ -1,7 +1,9 @@
 // Stand-in for the game's servers, which the project does not have: game-server.example, coinapp.example,
 // bonus-server.example, the time server (time-server.example) and coin-items.example. One HttpListener on
 // 127.0.0.1 answers for all of them; the engine stand-in's WWW sends every *.example request here, keeping
-// path and query, with the header X-Forwarded-Host naming the server meant. State lives in memory.
+// path and query, with the header X-Forwarded-Host naming the server meant. State lives in memory and, when
+// Start is given a state file (the player's: server-state.json beside the PlayerPrefs file), in that file as
+// JSON: read at the start, written after each request that changed it and on Dispose, as a server keeps its users.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -10,6 +12,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 using System.Web;
 
@@ -28,15 +31,25 @@ namespace GameServer
 		private HttpListener mListener;
 		private GameSite mGameSite;
 		private BonusSite mBonusSite;
-		private Dictionary<string, User> mUsers = new Dictionary<string, User>();	// by id
-		private int mLastUser;
-		private int mLastPresent;
+		private State mState = new State();
+		private string mStateFile;				// null: memory only (the tests)
+		private string mStateText;				// what the file holds
+
+		// 保存する状態: users (with their tokens, login days, jackpot, presents, used codes) and the last numbers
+		private sealed class State
+		{
+			public Dictionary<string, User> users = new Dictionary<string, User>();	// by id
+			public int lastUser;
+			public int lastPresent;
+		}
+		private static readonly JsonSerializerOptions JSON = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
 		public string Url { get; private set; }
 
 		//----------------------------------------------------------------
 		// 起動・終了
-		public static StandInServer Start(int port = 0)
+		// stateFile: where the state is kept between runs; null keeps it in memory only
+		public static StandInServer Start(int port = 0, string stateFile = null)
 		{
 			if(port == 0)
 			{
@@ -46,6 +59,12 @@ namespace GameServer
 				probe.Stop();
 			}
 			StandInServer server = new StandInServer();
+			server.mStateFile = stateFile;
+			if(stateFile != null && File.Exists(stateFile))
+			{
+				server.mStateText = File.ReadAllText(stateFile);
+				server.mState = JsonSerializer.Deserialize<State>(server.mStateText, JSON);
+			}
 			server.mGameSite = new GameSite(server);
 			server.mBonusSite = new BonusSite(server);
 			server.Url = "http://127.0.0.1:" + port;
@@ -59,9 +78,29 @@ namespace GameServer
 		public void Dispose()
 		{
 			mListener.Close();
+			lock(mState)
+			{
+				SaveState();
+			}
 		}
 
-		// One request at a time, so the state needs no lock.
+		// Writes the state file if the state changed since it was read or written.
+		private void SaveState()
+		{
+			if(mStateFile == null)
+			{
+				return;
+			}
+			string text = JsonSerializer.Serialize(mState, JSON);
+			if(text != mStateText)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(mStateFile)));
+				File.WriteAllText(mStateFile, text);
+				mStateText = text;
+			}
+		}
+
+		// One request at a time; the lock is for Dispose. The state is saved before the reply goes out.
 		private void Loop()
 		{
 			while(true)
@@ -76,13 +115,17 @@ namespace GameServer
 					return;		// closed
 				}
 				Reply reply;
-				try
+				lock(mState)
 				{
-					reply = Answer(context.Request);
-				}
-				catch(Exception e)
-				{
-					reply = new Reply(500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(e.ToString()));
+					try
+					{
+						reply = Answer(context.Request);
+						SaveState();
+					}
+					catch(Exception e)
+					{
+						reply = new Reply(500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(e.ToString()));
+					}
 				}
 				try
 				{
@@ -186,16 +229,16 @@ namespace GameServer
 			string id;
 			do
 			{
-				id = "usr" + (100000000 + ++mLastUser);
+				id = "usr" + (100000000 + ++mState.lastUser);
 			}
-			while(mUsers.ContainsKey(id));
+			while(mState.users.ContainsKey(id));
 			User user = new User(id, Guid.NewGuid().ToString("N"), now);
 			user.presents.Add(new Present(NewPresentCode(), BonusSite.INSTALL_ITEM, BonusSite.INSTALL_CNT, null));	// the first-start present
-			mUsers[id] = user;
+			mState.users[id] = user;
 			return Reply.Text("status=OK\napp_uid=" + user.id + "\naccess_token=" + user.token);
 		}
 
-		// An id this server has not seen (it was created by an earlier run) gets a fresh record.
+		// An id this server has not seen (made by a run that kept no state, as the tests' runs) gets a fresh record.
 		internal User FindUser(string id, DateTime now)
 		{
 			if(string.IsNullOrEmpty(id))
@@ -203,17 +246,17 @@ namespace GameServer
 				return null;
 			}
 			User user;
-			if(!mUsers.TryGetValue(id, out user))
+			if(!mState.users.TryGetValue(id, out user))
 			{
 				user = new User(id, null, now);
-				mUsers[id] = user;
+				mState.users[id] = user;
 			}
 			return user;
 		}
 
 		internal User FindUserByToken(string token)
 		{
-			foreach(User user in mUsers.Values)
+			foreach(User user in mState.users.Values)
 			{
 				if(user.token != null && user.token == token)
 				{
@@ -231,7 +274,7 @@ namespace GameServer
 			{
 				code = code.Substring(appCode.Length);
 			}
-			foreach(User user in mUsers.Values)
+			foreach(User user in mState.users.Values)
 			{
 				if(code.Length > 0 && user.id.Length > 3 && user.id.Substring(3) == code)
 				{
@@ -243,7 +286,7 @@ namespace GameServer
 
 		internal string NewPresentCode()
 		{
-			return "P" + (++mLastPresent);
+			return "P" + (++mState.lastPresent);
 		}
 
 		//----------------------------------------------------------------

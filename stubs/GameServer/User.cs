@@ -36,5 +36,9 @@ namespace GameServer
 			this.token = token;
 			jackpotSettled = now;
 		}
+
+		public User()		// read from the state file
+		{
+		}
 	}
 }

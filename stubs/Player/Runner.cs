@@ -22,6 +22,8 @@ namespace Player
 			EngineHost.Log = mPrint;
 			EngineHost.SceneBuilder = SceneTable.Build;
 			EngineHost.PrefabBuilder = SceneTable.BuildPrefab;
+			EngineHost.CloseOnBack = AdBannerObserver.CloseOnBack;
+			EngineHost.HoldsFrames = AdBannerObserver.IsShownWallAd;
 			EngineHost.ServerUrl = mServerUrl = serverUrl;
 			EngineHost.PrefsFile = prefsFile;
 			EngineHost.Reset();

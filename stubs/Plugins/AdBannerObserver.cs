@@ -1,11 +1,12 @@
 // Stand-in for AdBannerObserver, the Android side of the native ad and device bridge (its iOS counterpart is
 // 002_part/src/BindAddTool.cs, which is not used here). Written from its callers (AdWall, DownLoad, Global,
 // Help, MainGame, Privilege, ShopForAndroid); it only keeps state:
-// - the web view and the wall ad open with ShowWebView/ShowWallAd and stay open until the player closes them
-//   with the back key (KeyCode.Escape), as an Android activity closes; the close is seen by the next
-//   IsShowWebView()/IsShownWallAd() call of that frame (Help and AdWall poll them every frame);
-// - the copied text and the notification switch are kept in the public fields below; the external banner
-//   and the notification settings are printed to the log.
+// - the web view and the wall ad open with ShowWebView/ShowWallAd and stay open until the back key closes them
+//   (CloseOnBack, which the player hands to EngineHost.Back): the key then does not reach the game. The wall ad
+//   is a full-screen activity over the game: while it is open the game gets no frames (the player hands
+//   IsShownWallAd to the engine as EngineHost.HoldsFrames);
+// - the copied text and the notification switch are kept in the public fields below; the web view, the wall ad,
+//   the clipboard, the external banner and the notification settings are printed to the log.
 using UnityEngine;
 
 public static class AdBannerObserver
@@ -32,21 +33,28 @@ public static class AdBannerObserver
 		Debug.Log("web view: " + url);
 	}
 	public static void SetIsShowWebView(bool show) { flgShowWebView = show; }
-	public static bool IsShowWebView() { return IsOpen(ref flgShowWebView); }
+	public static bool IsShowWebView() { return flgShowWebView; }
 
 	//------------------------------------------------------------------
 	// ウォール広告
 	//------------------------------------------------------------------
 	public static void ShowWallAd() { flgShownWallAd = true; Debug.Log("wall ad"); }
-	public static bool IsShownWallAd() { return IsOpen(ref flgShownWallAd); }
+	public static bool IsShownWallAd() { return flgShownWallAd; }
 
-	// 戻るキーで閉じる
-	private static bool IsOpen(ref bool flgOpen)
+	// 戻るキー: 開いている上の画面を閉じて true (ゲームにはキーが届かない)
+	public static bool CloseOnBack()
 	{
-		if (flgOpen && Input.GetKeyDown(KeyCode.Escape)) {
-			flgOpen = false;
+		if (flgShownWallAd) {
+			flgShownWallAd = false;
+			Debug.Log("wall ad: closed");
+			return true;
 		}
-		return flgOpen;
+		if (flgShowWebView) {
+			flgShowWebView = false;
+			Debug.Log("web view: closed");
+			return true;
+		}
+		return false;
 	}
 
 	//------------------------------------------------------------------
@@ -60,7 +68,7 @@ public static class AdBannerObserver
 	// クリップボード・通知
 	//------------------------------------------------------------------
 	public static void CopyText(string text) { strCopyText = text; Debug.Log("clipboard: " + text); }
-	public static void SetNotificationState(bool state) { flgNotification = state; }
+	public static void SetNotificationState(bool state) { flgNotification = state; Debug.Log("notification: " + (state ? "on" : "off")); }
 	public static void SetSoundCharacterNo(int no) { Debug.Log("notification sound: " + no); }
 	public static void SetLocalNotification(int hour, int minute) { Debug.Log("local notification: " + hour + ":" + minute); }
 }

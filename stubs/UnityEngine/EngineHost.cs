@@ -16,6 +16,10 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;	// Debug.Log などの行
 		public static string ServerUrl;							// "*.example" への要求の行き先; 空なら通信できない
 		public static string PrefsFile = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
+		public static int RandomSeed = 1;						// Reset で Random に渡す種 (プレイヤーは時計から)
+		// ゲームの上に開いた Android の画面 (プラグインのウォール広告, Web ビュー)
+		public static Func<bool> CloseOnBack;					// 戻るキー: 開いていれば閉じて true (キーはゲームに届かない)
+		public static Func<bool> HoldsFrames;					// true の間ゲームにフレームは来ない (全画面のアクティビティ)
 		const float FrameTime = 1f / 30f;
 
 		//----------------------------------------------------------------------------
@@ -35,7 +39,7 @@ namespace UnityEngine
 			sPress = sRelease = sBack = sShake = false;
 			GUI.sRecords = new List<GuiRecord>(); GUI.sLast = new List<GuiRecord>(); GUI.sTyped = null;
 			PlayerPrefs.Forget();
-			Random.Seed(1);
+			Random.Seed(RandomSeed);
 			CurrentScene = null;
 			QuitRequested = false;
 			OpenedUrls = new List<string>();
@@ -68,6 +72,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			if (QuitRequested) return;
+			if (HoldsFrames != null && HoldsFrames()) { sPress = sRelease = sShake = false; return; }	// 入力は上の画面へ
 			Time.sFrameCount++;
 			Time.sDeltaTime = FrameTime;
 			Time.sTime = (float)((double)Time.sFrameCount * FrameTime);
@@ -89,7 +94,7 @@ namespace UnityEngine
 
 		public static void Press(float x, float y) { Input.sGuiPos = new Vector2(x, y); sPress = true; }	// 押したままなら動かす
 		public static void Release() { sRelease = true; }
-		public static void Back() { sBack = true; }
+		public static void Back() { if (CloseOnBack == null || !CloseOnBack()) sBack = true; }
 		public static void Shake() { sShake = true; }
 		public static void TypeText(string text) { GUI.sTyped = text; }
 

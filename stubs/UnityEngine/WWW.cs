@@ -1,6 +1,7 @@
 // Stand-in for the game engine's WWW and WWWForm: a real HTTP request, made at once in the constructor
 // (isDone is true when it returns) so that frames stay deterministic. A request for any *.example host
-// goes to EngineHost.ServerUrl (path and query kept) with the header X-Forwarded-Host: <host>.
+// goes to EngineHost.ServerUrl (path and query kept) with the header X-Forwarded-Host: <host>. With no server
+// set there is no network: every request fails at once, as the engine's does on a device with no network.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -55,7 +56,8 @@ namespace UnityEngine
 			{
 				Uri uri = new Uri(address);
 				string host = null;
-				if (uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(EngineHost.ServerUrl))
+				if (string.IsNullOrEmpty(EngineHost.ServerUrl)) throw new HttpRequestException("Cannot resolve destination host");
+				if (uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
 				{
 					host = uri.Host;
 					uri = new Uri(EngineHost.ServerUrl.TrimEnd('/') + uri.PathAndQuery);

@@ -1,11 +1,12 @@
 // Stand-in for the i-mobile ad SDK's Unity plugin (IMobileSdkAdsUnityPlugin), written from its callers
 // (AdSplash, MainGame, ShopForAndroid). Nothing is drawn: it keeps the registered spots and the visibility
-// of each shown ad, and calls back by method name on the observer object as the SDK does.
+// of each shown ad, prints each ad that show(...) puts on the screen ("ad: <spot id>"), and calls back by
+// method name on the observer object as the SDK does.
 // Rule: show(spot) of a registered full-screen spot sends imobileSdkAdsSpotDidReady and then
 // imobileSdkAdsSpotDidClose at once (the ad is shown and closed); an unregistered spot sends
 // imobileSdkAdsSpotDidFail. With no network, start(spot) of a full-screen spot sends imobileSdkAdsSpotDidFail
-// (the ad cannot be fetched) and show(spot) shows nothing. Inline spots (banner, rectangle, icons) only get an
-// id from show(...).
+// (the ad cannot be fetched) and show(...) shows nothing. Inline spots (banner, rectangle, icons) get an id
+// from show(...).
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -49,13 +50,21 @@ public class IMobileSdkAdsUnityPlugin
 			Send("imobileSdkAdsSpotDidFail", spotId);
 			return;
 		}
-		if (Application.internetReachability == NetworkReachability.NotReachable) return;
+		if (!Shown(spotId)) return;
 		Send("imobileSdkAdsSpotDidReady", spotId);
 		Send("imobileSdkAdsSpotDidClose", spotId);
 	}
 
-	public static int show(string spotId, AdType adType, AdAlignPosition align, AdValignPosition valign) { return NewId(); }
-	public static int show(string spotId, AdType adType, AdAlignPosition align, int y, IMobileIconParams iconParams) { return NewId(); }
+	public static int show(string spotId, AdType adType, AdAlignPosition align, AdValignPosition valign) { Shown(spotId); return NewId(); }
+	public static int show(string spotId, AdType adType, AdAlignPosition align, int y, IMobileIconParams iconParams) { Shown(spotId); return NewId(); }
+
+	// 通信できれば広告が画面に出る
+	private static bool Shown(string spotId)
+	{
+		if (Application.internetReachability == NetworkReachability.NotReachable) return false;
+		Debug.Log("ad: " + spotId);
+		return true;
+	}
 
 	public static void setVisibility(int adViewId, bool visible)
 	{
