@@ -47,7 +47,8 @@ public class DailyBonus
 
 		mStateList = DailyBonusWindow.GetInfoAll();
 
-		string telopPath = GetDailtyTelopPath(Global.GetDayOfWeekNum());
+		// GetDayOfWeekNum counts from Monday (0); the switch below counts as System.DayOfWeek, from Sunday (0).
+		string telopPath = GetDailtyTelopPath((Global.GetDayOfWeekNum() + 1) % 7);
 
 		bool existsDB = false;
 

@@ -56,7 +56,7 @@ public static class ResList_Game {
 	public static string	Message_SubMenu_SelBtn_Cancel				= "いいえ";
 	public static string	Message_ActivReview							= "レビューする";
 	public static string	Message_Reset_Confirm						= "\n\nゲームをリセットしますか？";
-	public static string	Message_Reset								= "\n\n本当にリセットしますか？\n\nコインやレベル、コレクションなど\nすべてのデータが消えます。\n元に戻すことはできません。";
+	public static string	Message_Reset								= "\n\n本当にリセットしますか？\n\nコインやレベルが最初に戻ります。\nコレクションとプライズは残ります。\n元に戻すことはできません。";
 	public static string	Message_Back_Title							= "\n\nタイトル画面に戻りますか？";
 	public static string	Message_Exit								= "\n\nゲームを終了しますか？";
 	public static string	Message_InitCoinDive						= "\n\nジェムを手に入れました！\nジェムを集めると\nストーリーが読めるようになります。";

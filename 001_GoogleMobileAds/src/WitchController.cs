@@ -81,6 +81,10 @@ public class WitchController : MonoBehaviour {
 	public WITCH_TYPE mWitchType;
 
 	void Awake(){
+		//サイズ比率幅取得
+		mRatioWidth = Global.GetWidthOfScreenRatio(true);
+		//サイズ比率高取得
+		mRatioHeight = Global.GetHeightOfScreenRatio(true); 
 	}
 
 	private void Start(){
@@ -110,10 +114,6 @@ public class WitchController : MonoBehaviour {
 		mAngle = 360.0f / mDeleteTime;
 		//サウンドマネージャー取得
 		mSoundManager = (SoundManager)GameObject.Find("Sound Manager").GetComponent(typeof(SoundManager));
-		//サイズ比率幅取得
-		mRatioWidth = Global.GetWidthOfScreenRatio(true);
-		//サイズ比率高取得
-		mRatioHeight = Global.GetHeightOfScreenRatio(true); 
 		//攻略ゲーム取得
 		mMainGame = (MainGame)GameObject.Find("Main Camera").gameObject.GetComponent(typeof(MainGame));
 

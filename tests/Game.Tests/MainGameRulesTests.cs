@@ -203,6 +203,7 @@ public class MainGameRulesTests
 			game.slotChargeManager.AddCharge(1);
 			play.Do("wait 800");		// the cards pick themselves after 5 s
 			WitchController witch = game.GetWitchController();
+			Assert.Matches(@"\(\d+,\d+ [1-9]\d*x[1-9]\d*\) \S+/01majo_terop01", play.Screen());	// drawn in the frame it was made, with its size
 			string seed = new[] { "GriefSeed11", "GriefSeed09", "GriefSeed08" }[Global.witchId];	// witches A, B, C (Csv/WitchInfo)
 			int endurance = int.Parse(WitchInfo.GetInfo(Global.witchId)["endurance"] as string);
 			GameObject low = NewItem(ITEM_OBJ_TYPE.COIN_NORMAL, 0, new Vector3(100f, -6f, -14f));

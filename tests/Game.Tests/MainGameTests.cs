@@ -151,16 +151,18 @@ public class MainGameTests
 	{
 		Play play = new Play();
 		SaveManager.poolCoin = 100;
+		SaveManager.SetItemGetState(0, ITEM_OBJ_TYPE.MADOKA_JEM, 0, 2);
 		using (ToMainGame(play)) {
 			const string Reset = "tap 280 588", SecondYes = "tap 185 582", SecondNo = "tap 455 582";
 			play.Do(Menu, "wait 5", Reset, "wait 5", No, "wait 5", Menu, "wait 5", Reset, "wait 5", Yes, "wait 5");
-			Assert.Contains("本当にリセットしますか", play.Screen());
+			Assert.Contains("コレクションとプライズは残ります", play.Screen());
 			play.Do(SecondNo, "wait 60");
 			Assert.Equal(150, Global.poolCoin);
 			play.Do(Menu, "wait 5", Reset, "wait 5", Yes, "wait 5", SecondYes, "wait 60");
 			Assert.True(play.WaitFor("MainGame"));
 			play.Do("wait 5");
 			Assert.Equal(new long[] { 0, 50 }, new long[] { Global.poolCoin, Global.haveCoin });
+			Assert.Equal(2, SaveManager.GetItemGetState(0, ITEM_OBJ_TYPE.MADOKA_JEM, 0));		// the collection stays, as the confirm says
 		}
 	}
 
@@ -222,13 +224,14 @@ public class MainGameTests
 		}
 	}
 
-	// 火曜 (0 が月曜) は平日のテロップと魔力半額の看板; オフラインでは何も出ない
+	// 火曜 (0 が月曜) は平日のテロップとボーナスコインの看板 (魔力半額の看板を出していた); オフラインでは何も出ない
 	[Fact]
 	public void TheDaysTelopAndBannerShowOnlineOnly()
 	{
 		using (Play play = ToMainGame(new Play(), atJackPot: () => Global.SetDayOfWeek("Tuesday"))) {
 			Assert.Contains("evt_terop_weekday_tue", play.Screen());
-			Assert.NotNull(GameObject.Find("Eve_HalfMagic(Clone)"));
+			Assert.NotNull(GameObject.Find("Eve_BonusCoin(Clone)"));
+			Assert.Null(GameObject.Find("Eve_HalfMagic(Clone)"));
 		}
 		using (Play play = ToMainGame(new Play(), online: false)) {
 			Assert.DoesNotContain("evt_terop", play.Do("wait 60", "screen"));
