@@ -38,7 +38,7 @@ public class AdWall : CommonObject
 
 		// 広告Wallを消した時、次のシーンへ移動する準備
 		if( _moveToNextScene == false ){
-			if( !AdBannerObserver.IsShownWallAd() ){
+			if( _showAd && !AdBannerObserver.IsShownWallAd() ){
 				_moveToNextScene =  true;
 			}
 		}
