@@ -236,7 +236,7 @@ public class CameraPinch : MonoBehaviour
                     vecSetPosForCamera                  = camControl.transform.position;
                     valSetDstForTouch                   = distancePos;
                     if( orthoMode ) {
-                        valSetScaleForOrtho2D           = camera.orthographicSize;
+                        valSetScaleForOrtho2D           = camControl.orthographicSize;
                     }
                 }
 
