@@ -30,6 +30,11 @@ public static class DailyBonusWindow
 			Init (SaveManager.dailyWindowState);
 		}
 		
+		if (csvBase.arrayTables == null) {
+			Debug.Log("GetInfo:arrayTable is empty.");
+			return null;
+		}
+		
 		foreach(System.Collections.Hashtable table in csvBase.arrayTables)
 		{
 			string s = table["id"] as string;
