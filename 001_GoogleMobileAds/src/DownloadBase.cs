@@ -165,7 +165,16 @@ public class DownloadBase : CommonObject
 		}
 		else																// 接続時データ有
 		{
-			www = new WWW(url,wwwForm);
+			if(basic == true)
+			{
+				Hashtable header = wwwForm.headers;
+				header["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("API_USER:API_PASSWORD"));
+				www = new WWW(url,wwwForm.data,header);
+			}
+			else
+			{
+				www = new WWW(url,wwwForm);
+			}
 		}
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW(www,TIME_OUT));
 		if(www.error == null)
