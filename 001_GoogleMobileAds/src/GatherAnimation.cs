@@ -175,7 +175,7 @@ public class GatherAnimation
 	//--------------------------------------------------------
 	public void Remove(int index=0){
 		GatherAnimObj gat = hashList[index.ToString()] as GatherAnimObj;
-		if(gat != null){
+		if(!object.ReferenceEquals(gat, null)){
 			gat.RemoveForAttach();
 		}
 		hashList.Remove(index.ToString());
@@ -185,9 +185,11 @@ public class GatherAnimation
 	//--------------------------------------------------------
 	public void Add(GameObject objectParent,GameObject objectAttach,GameObject puzzleContainer,Vector3 targetPos,Vector3 fineness,float late,float particleSize){
 		GatherAnimObj gat = new GatherAnimObj();
-		// Indexes come from the current count, so adding after a removal can reuse a live key and
-		// make Add throw.
+		// Indexes start from the current count and skip any key that is still live.
 		gat.index = hashList.Count;
+		while(hashList.ContainsKey(gat.index.ToString())){
+			gat.index++;
+		}
 		gat.Set(objectParent,objectAttach,puzzleContainer,targetPos,fineness,late,particleSize);
 		hashList.Add(gat.index.ToString(),gat);
 	}
