@@ -213,9 +213,9 @@ public class HelpList : CommonBase {
 						// 戻り移動の場合
 						if ( lag.x > 0f ) {
 
-							// Compares against the count of full pages; the selectIndex setter
+							// Compares against the index of the last page; the selectIndex setter
 							// then clamps to the last card.
-							if ( selectIndex < Count / ( clusterWidth * clusterHeight ) ) {
+							if ( selectIndex < ( Count - 1 ) / ( clusterWidth * clusterHeight ) ) {
 								selectIndex++;
 								flgTouchLock	= true;
 
