@@ -286,9 +286,9 @@ public class ItemObjectController : MonoBehaviour {
 			Vector3 pos = mTransform.position;
 			if (pos.z >= -10.5f) {
 				if (pos.y <= -8.5f) {
-					// With the pusher at its top level, items low on the front side are removed
-					// without scoring.
-					if (pos.x < 105.4f || pos.x > 94.8f) {
+					// With the pusher at its top level, items low on the front side within the
+					// seam are removed without scoring.
+					if (pos.x < 105.4f && pos.x > 94.8f) {
 						DestoryForItemObject();
 					}
 				}
