@@ -715,9 +715,9 @@ public class KyubeController : MonoBehaviour
 	private bool mPlayReviveSound = false;
 	public void StandSwingDamage()
 	{
-		// Counts the hit only when exactly at the lower height; any other Y value, including
+		// Counts the hit only at or below the lower height; any higher Y value, including
 		// mid-hop, is ignored.
-		if( DOWN_POSY != mPosY )
+		if( DOWN_POSY < mTransform.position.y )
 		{
 			return;
 		}

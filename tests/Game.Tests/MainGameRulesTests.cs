@@ -225,13 +225,16 @@ public class MainGameRulesTests
 		using (Play play = StartMainGame()) {
 			GameObject mascot = GameObject.Find("Kyube(Clone)");
 			GameObject resting = NewItem(ITEM_OBJ_TYPE.COIN_NORMAL, 0, new Vector3(100f, 0f, -16f));
-			// first hop in the air: the resting coin three times and three more coins (4 hits), then it lands
+			// first hop in the air: the resting coin three times and two more coins (3 hits), then it lands;
+			// a swing of the stand while it stands below is the fourth
 			for (int i = 0; i < 100 && !mascot.animation.isPlaying; i++) play.Do("wait");
 			mascot.transform.position = new Vector3(100f, -2f, -16.67f);
 			for (int i = 0; i < 3; i++) Hit(mascot, resting);
-			for (int i = 0; i < 3; i++) Hit(mascot, NewItem(ITEM_OBJ_TYPE.COIN_NORMAL, 0, new Vector3(100f, 0f, -16f)));
+			for (int i = 0; i < 2; i++) Hit(mascot, NewItem(ITEM_OBJ_TYPE.COIN_NORMAL, 0, new Vector3(100f, 0f, -16f)));
 			mascot.transform.position = new Vector3(96f, -7.03f, -16.67f);
-			play.Do("wait 120");
+			play.Do("wait 60");
+			Find<GameController>("Game Controller").StandSwingStart();
+			play.Do("wait 60");
 			Assert.Null(GameObject.Find("GriefSeed10"));
 			// next hop: the fifth coin, then it lands beaten and fades
 			for (int i = 0; i < 100 && !mascot.animation.isPlaying; i++) play.Do("wait");
