@@ -100,11 +100,11 @@ public class MessageRoll : CommonBase
         {
             spr.offsetPosX -= Time.deltaTime * valSpeed;
 
-            // Once a sprite has fully scrolled past the left edge, it is placed behind the next
-            // one in the list (wrapping to the first), so the loop continues.
+            // Once a sprite has fully scrolled past the left edge, it is placed behind the previous
+            // one in the list (wrapping to the last), so the loop continues.
             if (spr.offsetPosX <= -(rect.width + (spr.rect.width / 2.0f)))
             {
-                int id = spr.id + 1;
+                int id = spr.id - 1 + arrayList.Count;
 
                 // With a single entry, the sprite follows itself.
                 id %= arrayList.Count;
