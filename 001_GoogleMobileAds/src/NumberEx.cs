@@ -26,6 +26,11 @@ public class NumberEx : MonoBehaviour
 	{
 		objNumber = transform.FindChild("Number").gameObject;
 		objHyphen = transform.FindChild("Hyphen").gameObject;
+		if (flgShowHyphen)
+		{
+			objNumber.renderer.enabled = false;
+			objHyphen.renderer.enabled = true;
+		}
 		ResetForScroll();
 	}
 
