@@ -486,7 +486,7 @@ public class Privilege : CommonObject
 		
 		//改行文字/=で文字列を分解する
 		//スペースを除去する
-		string stripedText = text.Replace (" ", string.Empty);
+		string stripedText = text.Replace (" ", string.Empty).Replace ("\r\n", "\n");
 		string[] charArray = stripedText.Split (new char[]{'\r','\n','='});
 		
 		//キーリスト取得
