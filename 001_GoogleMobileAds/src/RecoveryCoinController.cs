@@ -23,7 +23,7 @@ public class RecoveryCoinController : MonoBehaviour {
     //==============================================
     void Update () {
         //--------------
-        double wait = (Global.haveCoinTimeTotal > Global.haveCoinAddWait) ? 0 : Global.haveCoinAddWait - Global.mSpRecoveryCoinTimeReduction - Global.haveCoinTimeTotal;
+        double wait = (Global.haveCoinTimeTotal > Global.haveCoinAddWait - Global.mSpRecoveryCoinTimeReduction) ? 0 : Global.haveCoinAddWait - Global.mSpRecoveryCoinTimeReduction - Global.haveCoinTimeTotal;
 
         // The cast to long truncates, so 4.9 seconds left shows as 4.
         numberString.number = (long)wait;
