@@ -145,7 +145,7 @@ public class RollNumberString : CommonBase
 	{
 		string format = "{0:D" + valColumn + "}";
 		string scoreValue = (paddingForZero) ? string.Format(format, valValue) : valValue.ToString();
-		for (int i = 0; i < scoreValue.Length; i ++)
+		for (int i = 0; i < scoreValue.Length && i < valColumn; i ++)
 		{
 			int val = (valValue < 0 && flgShowEmpty) ? 10 : int.Parse(scoreValue.Substring(i,1));
 			// Same rule as NumberStringEx: a 0 whose left neighbour changed is shown as 10 and
