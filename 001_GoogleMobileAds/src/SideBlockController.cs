@@ -43,7 +43,7 @@ public class SideBlockController : MonoBehaviour{
 		//表示フラグオン
 		ResetShow((Global.sideBlockLifeCnt>0)?true:false);
 		//妨害(パンパン)リセット
-		ResetTroll(true);
+		ResetTroll(SaveManager.sideTroll);
 	}
 	
 	void  OnDestroy (){
