@@ -534,6 +534,16 @@ public class SlotManager : MonoBehaviour
 			
 		} else {
 			mWorkList = Global.mSlotIndex;
+			if (mWorkList[0] == mWorkList[1] && mWorkList[1] == mWorkList[2]) {
+				slotHitNumState = SLOT_HITNUM_STATE.ALL;
+			} else if (mWorkList[0] == mWorkList[1]) {
+				slotHitNumState = SLOT_HITNUM_STATE.DOUBLE;
+			}
+			for (int i = 0;i < 3;i++) {
+				if (mWorkList[i] == 0) {
+					kyubeCnt++;
+				}
+			}
 		}
 		
 		if (kyubeCnt >= 3) {
