@@ -177,7 +177,7 @@ public class StoryBoardEpisode {
 				// not used. With a count, the button needs cnt <= cntMax. With only a level, it
 				// needs Global.level >= releaseLevel. With neither, group 10000 needs a 100%
 				// collection and any other group needs a nonzero story state.
-				if ((this.cnt != -1) && (this.releaseLevel != -1)) {
+				if (this.cnt != -1) {
 					this.btnDownLoad.disabled										= (this.cnt <= this.cntMax) ? false : true;
 				} else if ((this.cnt == -1) && (this.releaseLevel != -1)) {
 					this.btnDownLoad.disabled										= (Global.level >= this.releaseLevel) ? false : true;
