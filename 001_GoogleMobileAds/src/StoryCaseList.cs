@@ -286,7 +286,7 @@ public class StoryEpisodeList : CommonBase {
 						if (Mathf.Abs(delta.x) > Screen.width / 3 ||
 							Mathf.Abs(deltaBack.x) > Screen.width / 30) {
 		    				if (delta.x > 0) {
-		    					if (selectIndex < Count / (clusterWidth * clusterHeight) ) {
+		    					if (selectIndex < (Count - 1) / (clusterWidth * clusterHeight)) {
 		    						selectIndex ++;
 		    						flgTouchLock = true;
 		    						
