@@ -159,9 +159,9 @@ public class StoryCastList : CommonBase {
 							Mathf.Abs(deltaBack.x) > Screen.width / 30) {
 						
 		    				if (delta.x > 0) {
-		    					// The page count is Count divided by cluster size; selectIndex
-		    					// clamps to Count-1 anyway.
-		    					if (selectIndex < Count / (clusterWidth * clusterHeight) ) {
+		    					// The page count is Count divided by cluster size, rounded up;
+		    					// selectIndex clamps to Count-1 anyway.
+		    					if (selectIndex + 1 < (Count + clusterWidth * clusterHeight - 1) / (clusterWidth * clusterHeight) ) {
 		    						selectIndex ++;
 		    						flgTouchLock = true;
 		    						
