@@ -116,6 +116,7 @@ public class Timer
                     // 再カウントするかどうか
                     if (loopBack == true)
                     {
+                        valCurrentTime = Time.time;
                         valFuncCallCnt--;
                     }
                     else
