@@ -234,7 +234,7 @@ public class DownLoad : DownloadBase
 	/// <returns></returns>
 	private Hashtable GetParam(string text)
 	{
-		string[] arrayText = text.Split(new char[]{'\r','\n','='});
+		string[] arrayText = text.Replace("\r\n", "\n").Split(new char[]{'\r','\n','='});
 		List<string> keyList = new List<string>();
 		Hashtable ret = new Hashtable();
 		for(int i = 0; i < arrayText.Length; i++)
