@@ -1,7 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 
-// The main game's jobs that rest on the engine's physics (issue 13). The engine stand-in simulates no physics,
+// The main game's jobs that rest on the engine's physics. The engine stand-in simulates no physics,
 // so the tests do what the engine would: move an item below the pocket line as gravity would (or the mascot
 // along its jump), and send OnTriggerEnter / OnCollisionEnter with the colliding object.
 public class MainGameRulesTests
