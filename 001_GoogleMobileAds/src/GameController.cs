@@ -146,39 +146,38 @@ public partial class GameController : MonoBehaviour
 		{
 			Global.mSpecialItem = SpecialItemDrop.GetInfoFromGroup(0);
 		}
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Main Camera");
-		mainGame = (MainGame)gameObject.GetComponent("MainGame");
-		gameObject = GameObject.Find("Item Object Manager");
-		itemObjectManager = (ItemObjectManager)gameObject.GetComponent("ItemObjectManager");
-		gameObject = GameObject.Find("Event Manager");
-		eventManager = (EventManager)gameObject.GetComponent("EventManager");
-		gameObject = GameObject.Find("Main Camera");
-		cameraFade = (CameraFade)gameObject.GetComponent("CameraFade");
-		gameObject = GameObject.Find("Sound Manager");
-		soundManager = (SoundManager)gameObject.GetComponent("SoundManager");
-		gameObject = GameObject.Find("Stand Controller");
-		standController = (StandController)gameObject.GetComponent("StandController");
-		gameObject = GameObject.Find("Time Manager");
-		timeManager = (TimeManager)gameObject.GetComponent("TimeManager");
-		gameObject = GameObject.Find("Stock Count Controller");
-		stockCountController = (StockCountController)gameObject.GetComponent("StockCountController");
-		gameObject = (GameObject)Resources.Load("Prefabs/Kyube");
-		kyubeObj = (GameObject)UnityEngine.Object.Instantiate(gameObject, new Vector3(107.2632f, -0.7048588f, -8.007724f), Quaternion.identity);
+		GameObject obj = GameObject.Find("Main Camera");
+		mainGame = (MainGame)obj.GetComponent("MainGame");
+		obj = GameObject.Find("Item Object Manager");
+		itemObjectManager = (ItemObjectManager)obj.GetComponent("ItemObjectManager");
+		obj = GameObject.Find("Event Manager");
+		eventManager = (EventManager)obj.GetComponent("EventManager");
+		obj = GameObject.Find("Main Camera");
+		cameraFade = (CameraFade)obj.GetComponent("CameraFade");
+		obj = GameObject.Find("Sound Manager");
+		soundManager = (SoundManager)obj.GetComponent("SoundManager");
+		obj = GameObject.Find("Stand Controller");
+		standController = (StandController)obj.GetComponent("StandController");
+		obj = GameObject.Find("Time Manager");
+		timeManager = (TimeManager)obj.GetComponent("TimeManager");
+		obj = GameObject.Find("Stock Count Controller");
+		stockCountController = (StockCountController)obj.GetComponent("StockCountController");
+		obj = (GameObject)Resources.Load("Prefabs/Kyube");
+		kyubeObj = (GameObject)UnityEngine.Object.Instantiate(obj, new Vector3(107.2632f, -0.7048588f, -8.007724f), Quaternion.identity);
 		kyubeController = (KyubeController)kyubeObj.GetComponent("KyubeController");
 		kyubeTalkController = (KyubeTalkController)kyubeObj.GetComponent("KyubeTalkController");
 		PrepareShakeLight();
 		if (Global.witchId != -1)
 		{
 			Hashtable info = WitchInfo.GetInfo(Global.witchId);
-			GameObject original = (GameObject)Resources.Load(info["fileName"] as string);
-			string text = info["Name"] as string;
+			GameObject witchPrefab = (GameObject)Resources.Load(info["fileName"] as string);
+			string witchName = info["Name"] as string;
 			float y = -2.981465f;
-			if (text.Equals("TypeC"))
+			if (witchName.Equals("TypeC"))
 			{
 				y = -0.6575151f;
 			}
-			witchObj = (GameObject)UnityEngine.Object.Instantiate(original, new Vector3(100f, y, -14.47558f), Quaternion.AngleAxis(180f, Vector3.up));
+			witchObj = (GameObject)UnityEngine.Object.Instantiate(witchPrefab, new Vector3(100f, y, -14.47558f), Quaternion.AngleAxis(180f, Vector3.up));
 			witchController = (WitchController)witchObj.GetComponent("WitchController");
 			Global.mIsWitchModePlay = true;
 		}
@@ -233,13 +232,12 @@ public partial class GameController : MonoBehaviour
 
 	private void InitSlot()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Slot Manager");
-		slotManager = (SlotManager)gameObject.GetComponent("SlotManager");
+		GameObject obj = GameObject.Find("Slot Manager");
+		slotManager = (SlotManager)obj.GetComponent("SlotManager");
 		slotManager.animeFinenessForAlpha = 20f;
 		slotManager.alphaColor = 0f;
-		gameObject = GameObject.Find("Slot Charge Manager");
-		slotChargeManager = (SlotChargeManager)gameObject.GetComponent("SlotChargeManager");
+		obj = GameObject.Find("Slot Charge Manager");
+		slotChargeManager = (SlotChargeManager)obj.GetComponent("SlotChargeManager");
 		slotChargeManager.InitCharge(5f);
 		slotChargeManager.InitAddCharge();
 		slotManager.ResetAlignedNumber();
@@ -254,20 +252,18 @@ public partial class GameController : MonoBehaviour
 
 	private void InitCoinCount()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Coin Charge Manager");
-		coinChargeManager = (CoinChargeManager)gameObject.GetComponent("CoinChargeManager");
+		GameObject obj = GameObject.Find("Coin Charge Manager");
+		coinChargeManager = (CoinChargeManager)obj.GetComponent("CoinChargeManager");
 		coinChargeManager.InitCharge(5f);
 	}
 
 	private void InitCoin()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Coin Manager");
-		coinManager = (CoinManager)gameObject.GetComponent("CoinManager");
+		GameObject obj = GameObject.Find("Coin Manager");
+		coinManager = (CoinManager)obj.GetComponent("CoinManager");
 		coinManager.SetCoinForDefault();
-		gameObject = GameObject.Find("Gun Controller");
-		gunController = (GunController)gameObject.GetComponent("GunController");
+		obj = GameObject.Find("Gun Controller");
+		gunController = (GunController)obj.GetComponent("GunController");
 		gunController.ResetAnimeForPos();
 		Global.getCoinCount = SaveManager.GetItemCount(GL_ITEM_TYPE.ADD_COIN);
 	}
@@ -279,9 +275,8 @@ public partial class GameController : MonoBehaviour
 
 	private void InitLevel()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Level Gauge");
-		levelGauge = (LevelGauge)gameObject.GetComponent("LevelGauge");
+		GameObject obj = GameObject.Find("Level Gauge");
+		levelGauge = (LevelGauge)obj.GetComponent("LevelGauge");
 		// Keeps totalCoin at least at the current level's threshold so the gauge never goes below
 		// 0.
 		valNeedCoinForBase = GameBalance.GetNeedCoin(Global.level);
@@ -294,9 +289,8 @@ public partial class GameController : MonoBehaviour
 
 	private void InitStand()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Side Block Controller");
-		newSideBlockController = (NewSideBlockController)gameObject.GetComponent("NewSideBlockController");
+		GameObject obj = GameObject.Find("Side Block Controller");
+		newSideBlockController = (NewSideBlockController)obj.GetComponent("NewSideBlockController");
 		Global.levelUpFlag = false;
 	}
 
@@ -408,17 +402,17 @@ public partial class GameController : MonoBehaviour
 			}
 			if (!string.IsNullOrEmpty(resName))
 			{
-				Hashtable hashtable = new Hashtable();
-				hashtable["resName"] = resName;
-				hashtable["resNameSub"] = resNameSub;
-				mainGame.telopManager.Add(TELOP_TYPE.EVENT, hashtable);
+				Hashtable telop = new Hashtable();
+				telop["resName"] = resName;
+				telop["resNameSub"] = resNameSub;
+				mainGame.telopManager.Add(TELOP_TYPE.EVENT, telop);
 			}
 			if (Global.mSevenDay)
 			{
-				Hashtable hashtable2 = new Hashtable();
-				hashtable2["resName"] = "Texture/MainGame/EventTelop/evt_terop_7day-03";
-				hashtable2["resNameSub"] = string.Empty;
-				mainGame.telopManager.Add(TELOP_TYPE.EVENT, hashtable2);
+				Hashtable sevenDayTelop = new Hashtable();
+				sevenDayTelop["resName"] = "Texture/MainGame/EventTelop/evt_terop_7day-03";
+				sevenDayTelop["resNameSub"] = string.Empty;
+				mainGame.telopManager.Add(TELOP_TYPE.EVENT, sevenDayTelop);
 			}
 			Global.mEventConnectInit = false;
 		}
@@ -442,16 +436,16 @@ public partial class GameController : MonoBehaviour
 			WitchCardController.ReleaseWitchHash();
 			if (witchInfo != null)
 			{
-				string str = witchInfo["fileName"] as string;
+				string fileName = witchInfo["fileName"] as string;
 				Global.witchId = int.Parse(witchInfo["id"] as string);
-				GameObject original = (GameObject)Resources.Load(str);
-				string text = witchInfo["Name"] as string;
+				GameObject witchPrefab = (GameObject)Resources.Load(fileName);
+				string witchName = witchInfo["Name"] as string;
 				float y = -2.981465f;
-				if (text.Equals("TypeC"))
+				if (witchName.Equals("TypeC"))
 				{
 					y = -0.6575151f;
 				}
-				witchObj = (GameObject)UnityEngine.Object.Instantiate(original, new Vector3(100f, y, -14.47558f), Quaternion.AngleAxis(180f, Vector3.up));
+				witchObj = (GameObject)UnityEngine.Object.Instantiate(witchPrefab, new Vector3(100f, y, -14.47558f), Quaternion.AngleAxis(180f, Vector3.up));
 				witchController = (WitchController)witchObj.GetComponent("WitchController");
 			}
 		}
@@ -535,10 +529,9 @@ public partial class GameController : MonoBehaviour
 				feverLastRotEnd = true;
 				kyubeController.KyubeModeStart();
 				valFlashTickForSlotFiver = valFlashTickMaxForSlotFiver;
-				GameObject original = (GameObject)Resources.Load("Effect/LightSnow/Particles/Misc/Light Snow_edit");
-				objEffectForSlotFiver = (GameObject)UnityEngine.Object.Instantiate(original, new Vector3(100f, 16f, -30f), Quaternion.identity);
-				Timer timer = new Timer(3f, TimerForStartSp2BGM, null, false, 0f, "effectFadeIn");
-				TimerManager.Add(timer);
+				GameObject snowPrefab = (GameObject)Resources.Load("Effect/LightSnow/Particles/Misc/Light Snow_edit");
+				objEffectForSlotFiver = (GameObject)UnityEngine.Object.Instantiate(snowPrefab, new Vector3(100f, 16f, -30f), Quaternion.identity);
+				TimerManager.Add(new Timer(3f, TimerForStartSp2BGM, null, false, 0f, "effectFadeIn"));
 			}
 		}
 		else if (itemCount == 0 && flgSlotFiver && objEffectForSlotFiver != null && Global.exSlotRot <= 0 && !feverLastRotEnd)
@@ -551,8 +544,7 @@ public partial class GameController : MonoBehaviour
 			// The effect is moved down out of view and destroyed three seconds later by
 			// DestroyForSlotFiverEffect.
 			objEffectForSlotFiver.transform.position = new Vector3(100f, -10f, -30f);
-			Timer timer2 = new Timer(3f, DestroyForSlotFiverEffect, null, false, 0f, "effectFadeOut");
-			TimerManager.Add(timer2);
+			TimerManager.Add(new Timer(3f, DestroyForSlotFiverEffect, null, false, 0f, "effectFadeOut"));
 			UpdateBGM();
 		}
 		// Flashes the screen every valFlashTickMaxForSlotFiver (10) seconds during fever.
@@ -569,11 +561,11 @@ public partial class GameController : MonoBehaviour
 
 	private void UpdateStockCount()
 	{
-		long num = eventManager.GetItemCount(SLOT_PTN_TYPE.THREE_SEVEN);
-		num += eventManager.GetItemCount(SLOT_PTN_TYPE.THREE_BAR);
-		num += eventManager.GetItemCount(SLOT_PTN_TYPE.JACK_POT);
-		stockCountController.show = ((num > 0) ? true : false);
-		stockCountController.number = num;
+		long stockCount = eventManager.GetItemCount(SLOT_PTN_TYPE.THREE_SEVEN);
+		stockCount += eventManager.GetItemCount(SLOT_PTN_TYPE.THREE_BAR);
+		stockCount += eventManager.GetItemCount(SLOT_PTN_TYPE.JACK_POT);
+		stockCountController.show = ((stockCount > 0) ? true : false);
+		stockCountController.number = stockCount;
 	}
 
 	private bool TimerForStartSp2BGM(float param, Timer timer)
@@ -606,7 +598,7 @@ public partial class GameController : MonoBehaviour
 	/// </summary>
 	private void CalcSlot()
 	{
-		bool flag = false;
+		bool startSpin = false;
 		if (mainGame.telopManager == null)
 		{
 			return;
@@ -694,21 +686,21 @@ public partial class GameController : MonoBehaviour
 					// without one.
 					if (Global.exSlotRot <= 0)
 					{
-						flag = ((slotChargeManager.chargeValue <= 0) ? false : true);
-						if (flag)
+						startSpin = ((slotChargeManager.chargeValue <= 0) ? false : true);
+						if (startSpin)
 						{
 							mBonusFirst = true;
 						}
 					}
 					else
 					{
-						flag = true;
+						startSpin = true;
 					}
 				}
 				break;
 			}
 		}
-		if (flag)
+		if (startSpin)
 		{
 			slotManager.Start(0.2f);
 		}
@@ -775,8 +767,7 @@ public partial class GameController : MonoBehaviour
 			// Adds a BGM fade timer on every frame that this returns true.
 			if (slotManager.IsAllRot(2))
 			{
-				Timer timer = new Timer(1f, SetSpBGM, null, false, 0f, "magiStartForBGMFadeOut");
-				TimerManager.Add(timer);
+				TimerManager.Add(new Timer(1f, SetSpBGM, null, false, 0f, "magiStartForBGMFadeOut"));
 			}
 		}
 		else
@@ -920,16 +911,15 @@ public partial class GameController : MonoBehaviour
 		if (timerLocal == null)
 		{
 			impactTelop();
-			GameObject gameObject = null;
 			if (objStandSwing == null)
 			{
-				GameObject original = (GameObject)Resources.Load("Prefabs/IMCoreCollider 1");
-				objStandSwing = (GameObject)UnityEngine.Object.Instantiate(original);
+				GameObject swingPrefab = (GameObject)Resources.Load("Prefabs/IMCoreCollider 1");
+				objStandSwing = (GameObject)UnityEngine.Object.Instantiate(swingPrefab);
 			}
 			if (objInitBonusCollider == null)
 			{
-				GameObject original2 = (GameObject)Resources.Load("Prefabs/InitBonusCollider");
-				objInitBonusCollider = (GameObject)UnityEngine.Object.Instantiate(original2);
+				GameObject bonusColliderPrefab = (GameObject)Resources.Load("Prefabs/InitBonusCollider");
+				objInitBonusCollider = (GameObject)UnityEngine.Object.Instantiate(bonusColliderPrefab);
 			}
 			// A param of exactly 100 marks a swing started by the magic item, for analytics.
 			if (param == 100f)
@@ -938,8 +928,8 @@ public partial class GameController : MonoBehaviour
 			}
 			timerLocal = new Timer(1f, FinishForStandSwing, null, false, 0f, "No Name");
 			TimerManager.Add(timerLocal);
-			gameObject = GameObject.Find("Stand Controller");
-			StandController standController = (StandController)gameObject.GetComponent("StandController");
+			GameObject obj = GameObject.Find("Stand Controller");
+			StandController standController = (StandController)obj.GetComponent("StandController");
 			standController.StartAnimeForBaseShake();
 			soundManager.PlayOneShotForSE(SE_PTN_TYPE.FALLEN_IMPACT_CORE);
 		}
@@ -972,14 +962,12 @@ public partial class GameController : MonoBehaviour
 
 	public void StartSp2BGM()
 	{
-		Timer timer = new Timer(1f, SetSpBGM, null, false, 2f, "startSp2BGM");
-		TimerManager.Add(timer);
+		TimerManager.Add(new Timer(1f, SetSpBGM, null, false, 2f, "startSp2BGM"));
 	}
 
 	public void UpdateBGM()
 	{
-		Timer timer = new Timer(1f, SetSpBGM, null, false, 0f, "updateBGM");
-		TimerManager.Add(timer);
+		TimerManager.Add(new Timer(1f, SetSpBGM, null, false, 0f, "updateBGM"));
 	}
 
 	/// <summary>
@@ -995,8 +983,7 @@ public partial class GameController : MonoBehaviour
 			TimerManager.Add(timerNextHitStart);
 			nextHitBgm = true;
 			soundManager.PlayOneShotForSE(SE_PTN_TYPE.MAGI_START);
-			Timer timer = new Timer(1f, SetSpBGM, null, false, 1f, "magiStartForBGMFadeIn");
-			TimerManager.Add(timer);
+			TimerManager.Add(new Timer(1f, SetSpBGM, null, false, 1f, "magiStartForBGMFadeIn"));
 		}
 		if (patternIdForNextHit == -1 && timerNextHitStart == null && !mNewNextHit.IsPlayNextHit() && nextHitBgm)
 		{
@@ -1004,8 +991,7 @@ public partial class GameController : MonoBehaviour
 			soundManager.PlayOneShotForSE(SE_PTN_TYPE.REACH_END);
 			if (!Global.mAllRotReatch)
 			{
-				Timer timer2 = new Timer(1f, SetSpBGM, null, false, 0f, "magiStartForBGMFadeOut");
-				TimerManager.Add(timer2);
+				TimerManager.Add(new Timer(1f, SetSpBGM, null, false, 0f, "magiStartForBGMFadeOut"));
 			}
 		}
 	}
@@ -1060,21 +1046,21 @@ public partial class GameController : MonoBehaviour
 	/// </summary>
 	private Hashtable SpcialItemRatio()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = UnityEngine.Random.value * 100f;
+		float upper = 0f;
+		float lower = 0f;
+		float roll = UnityEngine.Random.value * 100f;
 		// Bonus ratio is split evenly across entries, e.g. a bonus of 6 over 3 items adds 2 to
 		// each weight. An empty Global.mSpecialItem divides by zero here, giving infinity or NaN
 		// rather than an exception.
-		float num4 = Global.mSpSpecialItemRatio / (float)Global.mSpecialItem.Count;
+		float bonusShare = Global.mSpSpecialItemRatio / Global.mSpecialItem.Count;
 		foreach (Hashtable item in Global.mSpecialItem)
 		{
-			num += float.Parse(item["ratio"] as string) + num4;
-			// num2 is the lower edge of the current band and num the upper edge; the roll wins
-			// when it lands in [num2, num).
-			if (num3 < num2 || num3 >= num)
+			upper += float.Parse(item["ratio"] as string) + bonusShare;
+			// lower is the lower edge of the current band and upper the upper edge; the roll wins
+			// when it lands in [lower, upper).
+			if (roll < lower || roll >= upper)
 			{
-				num2 = num;
+				lower = upper;
 				continue;
 			}
 			return item;
@@ -1090,70 +1076,70 @@ public partial class GameController : MonoBehaviour
 	private int SpecialItemSubType(ITEM_OBJ_TYPE itemType, int subTypeMax)
 	{
 		int specialAbilityLevel = Global.GetSpecialAbilityLevel(itemType);
-		ArrayList arrayList = new ArrayList();
+		ArrayList listed = new ArrayList();
 		for (int i = 0; i < subTypeMax; i++)
 		{
 			int specialItemGetState = SaveManager.GetSpecialItemGetState(0, itemType, i);
 			if (specialAbilityLevel + 1 <= specialItemGetState)
 			{
-				arrayList.Add(i);
+				listed.Add(i);
 			}
 		}
-		int num = arrayList.Count;
-		// At the max ability level with every sub-type counted, num is forced to 0 so the row for
-		// zero entries is used and all sub-types get the same weight.
-		if (specialAbilityLevel >= Global.MAGICAL_PRIZE_MAX_LEVEL && arrayList.Count >= subTypeMax)
+		int listedCount = listed.Count;
+		// At the max ability level with every sub-type counted, listedCount is forced to 0 so the
+		// row for zero entries is used and all sub-types get the same weight.
+		if (specialAbilityLevel >= Global.MAGICAL_PRIZE_MAX_LEVEL && listed.Count >= subTypeMax)
 		{
-			num = 0;
+			listedCount = 0;
 		}
-		Hashtable info = SpecialItemTypeRatio.GetInfo(num);
-		float num2 = float.Parse(info["ratioMax"] as string);
-		ArrayList arrayList2 = new ArrayList();
-		if (num > 0)
+		Hashtable info = SpecialItemTypeRatio.GetInfo(listedCount);
+		float ratioMax = float.Parse(info["ratioMax"] as string);
+		ArrayList weights = new ArrayList();
+		if (listedCount > 0)
 		{
 			for (int j = 0; j < subTypeMax; j++)
 			{
 				// For each sub-type, listed ones get "ratioMax" and the rest share what is left of
-				// 100. Example: subTypeMax 4, num 1, ratioMax 40 gives the listed one 40 and each
-				// other (100-40)/3 = 20.
-				for (int k = 0; k < num; k++)
+				// 100. Example: subTypeMax 4, listedCount 1, ratioMax 40 gives the listed one 40 and
+				// each other (100-40)/3 = 20.
+				for (int k = 0; k < listedCount; k++)
 				{
-					int num3 = (int)arrayList[k];
-					if (j == num3)
+					int listedIndex = (int)listed[k];
+					if (j == listedIndex)
 					{
-						arrayList2.Add(num2);
+						weights.Add(ratioMax);
 						break;
 					}
-					if (k == arrayList.Count - 1)
+					if (k == listed.Count - 1)
 					{
 						// Only reached on the last listed index without a match, so each unlisted
 						// sub-type is added exactly once and the list stays aligned with sub-type
 						// indices.
-						arrayList2.Add((100f - num2 * (float)num) / (float)(subTypeMax - num));
+						weights.Add((100f - ratioMax * listedCount) / (subTypeMax - listedCount));
 					}
 				}
 			}
 		}
 		// When no sub-type is listed, every sub-type gets ratioMax; if their sum is under 100 a
 		// high roll falls through and index 0 is returned.
-		if (arrayList2.Count == 0)
+		if (weights.Count == 0)
 		{
 			for (int l = 0; l < subTypeMax; l++)
 			{
-				arrayList2.Add(num2);
+				weights.Add(ratioMax);
 			}
 		}
-		float num4 = 0f;
-		float num5 = 0f;
-		float num6 = UnityEngine.Random.value * 100f;
-		for (int m = 0; m < arrayList2.Count; m++)
+		float upper = 0f;
+		float lower = 0f;
+		float roll = UnityEngine.Random.value * 100f;
+		for (int m = 0; m < weights.Count; m++)
 		{
-			num4 += (float)arrayList2[m];
-			if (num6 >= num5 && num6 < num4)
+			upper += (float)weights[m];
+			if (roll >= lower && roll < upper)
 			{
 				return m;
 			}
-			num5 = num4;
+			lower = upper;
 		}
 		// Reached when the roll is not covered by the summed weights.
 		return 0;
@@ -1166,10 +1152,10 @@ public partial class GameController : MonoBehaviour
 	private void CalcCoin()
 	{
 		Vector3 mousePosition = Input.mousePosition;
-		float num = 230f * ratioHeight;
-		float num2 = (float)Screen.height - 250f * ratioHeight;
-		float num3 = (float)Screen.width - 88f * ratioWidth;
-		float num4 = 88f * ratioWidth;
+		float minY = 230f * ratioHeight;
+		float maxY = Screen.height - 250f * ratioHeight;
+		float maxX = Screen.width - 88f * ratioWidth;
+		float minX = 88f * ratioWidth;
 		int count = itemObjectManager.Count;
 		Global.itemCount = count;
 		if (Global.slotChargeAdd > 0)
@@ -1188,19 +1174,19 @@ public partial class GameController : MonoBehaviour
 			// drop.
 			for (int i = 0; i < Global.slotChargeAdd; i++)
 			{
-				Hashtable hashtable = SpcialItemRatio();
-				if (hashtable == null)
+				Hashtable specialItem = SpcialItemRatio();
+				if (specialItem == null)
 				{
 					Global.dropItem.dropCoinS();
 				}
 				else
 				{
-					ITEM_OBJ_TYPE itemType = (ITEM_OBJ_TYPE)int.Parse(hashtable["itemType"] as string);
-					int subTypeMax = int.Parse(hashtable["subTypeMax"] as string);
+					ITEM_OBJ_TYPE itemType = (ITEM_OBJ_TYPE)int.Parse(specialItem["itemType"] as string);
+					int subTypeMax = int.Parse(specialItem["subTypeMax"] as string);
 					Global.dropItem.DropSpcialItem(itemType, SpecialItemSubType(itemType, subTypeMax));
 				}
-				float num5 = UnityEngine.Random.value * 100f;
-				if (num5 <= 1f)
+				float battleRoll = UnityEngine.Random.value * 100f;
+				if (battleRoll <= 1f)
 				{
 					mainGame.BattleDropStart();
 				}
@@ -1221,7 +1207,7 @@ public partial class GameController : MonoBehaviour
 		{
 			// Aiming works only inside the play area, with bands of 230 px at the bottom, 250 px
 			// at the top and 88 px on each side, all scaled by the screen ratio.
-			if (mInitTouch && mainGame.telopManager != null && !mainGame.IsShowWitchMode() && !mainGame.telopManager.IsPushLockForCloseShow() && !mainGame.IsShowDialog() && !Global.mIsPlayNervousbreakdown && !Global.showLoading && touch && !(mousePosition.y <= num) && !(mousePosition.y >= num2) && !(mousePosition.x <= num4) && !(mousePosition.x >= num3))
+			if (mInitTouch && mainGame.telopManager != null && !mainGame.IsShowWitchMode() && !mainGame.telopManager.IsPushLockForCloseShow() && !mainGame.IsShowDialog() && !Global.mIsPlayNervousbreakdown && !Global.showLoading && touch && !(mousePosition.y <= minY) && !(mousePosition.y >= maxY) && !(mousePosition.x <= minX) && !(mousePosition.x >= maxX))
 			{
 				gunController.LockOn();
 			}
@@ -1279,8 +1265,8 @@ public partial class GameController : MonoBehaviour
 				coinManager.SetConvexForAll(true);
 			}
 		}
-		long num6 = Global.haveCoin + Global.poolCoin;
-		if (num6 != valCoinsBack && valTickForAlertCoin == 0f && num6 == 0L && valCoinsBack == 10)
+		long coins = Global.haveCoin + Global.poolCoin;
+		if (coins != valCoinsBack && valTickForAlertCoin == 0f && coins == 0L && valCoinsBack == 10)
 		{
 			valTickForAlertCoin = valTickForAlertCoinMax;
 			VoiceMan.GetInstance().PlaySound(VoiceData.Situation.CoinAlertCube);
@@ -1296,7 +1282,7 @@ public partial class GameController : MonoBehaviour
 			alertFlag = false;
 			mCoinZeroAlartTime = 0f;
 		}
-		valCoinsBack = num6;
+		valCoinsBack = coins;
 		if (valTickForAlertCoin > 0f)
 		{
 			valTickForAlertCoin -= Time.deltaTime;
@@ -1618,8 +1604,7 @@ public partial class GameController : MonoBehaviour
 		{
 			long getCoinCount = Global.getCoinCount;
 			SaveManager.UseItem(GL_ITEM_TYPE.ADD_COIN, (int)getCoinCount);
-			Timer timer = new Timer(1f, AddPoolCoin, null, false, getCoinCount, "addCoin");
-			TimerManager.Add(timer);
+			TimerManager.Add(new Timer(1f, AddPoolCoin, null, false, getCoinCount, "addCoin"));
 			Global.getCoinCount = SaveManager.GetItemCount(GL_ITEM_TYPE.ADD_COIN);
 		}
 	}
