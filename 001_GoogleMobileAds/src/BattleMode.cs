@@ -1373,6 +1373,10 @@ public class BattleMode
 	// 次へボタン押下時のコールバック
 	///--------------------------------.
 	private void NextCallBack(int index) {
+		// Next and Drop act only on the win screen, so a tap while the buttons slide away is ignored.
+		if(mBattleModeState != BATTLE_MODE_STATE.STATE_WIN) {
+			return;
+		}
 		// Without a resume, the original fighter is replaced by the transformed figure here,
 		// before its exit animation plays.
 		if(mMadokaChange) {
@@ -1399,6 +1403,9 @@ public class BattleMode
 	// ドロップボタン押下時のコールバック
 	///--------------------------------.
 	private void DropCallBack(int index) {
+		if(mBattleModeState != BATTLE_MODE_STATE.STATE_WIN) {
+			return;
+		}
 		if(mMadokaChange) {
 			if(!mReturnSave) {
 				if(mMagicalGile != null) {

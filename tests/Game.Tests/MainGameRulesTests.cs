@@ -288,6 +288,20 @@ public class MainGameRulesTests
 		}
 	}
 
+	// Next tapped again while it slides away goes on one stage only (each tap went on one more)
+	[Fact]
+	public void NextTappedTwiceGoesOnOneStage()
+	{
+		using (Play play = StartMainGame()) {
+			((System.Collections.Hashtable)BattleModeStageInfo.GetInfoFromGroup(0)[0])["winPercentage"] = "1000";
+			StartBattle(play);
+			WaitBattle(play, "STATE_WIN");
+			play.Do("wait 60", "tap 470 600", "tap 620 600");
+			WaitBattle(play, "STATE_BATTLE");
+			Assert.Equal(1, Field(Field(Find<MainGame>("Main Camera"), "mBattleMode"), "mNowStage"));
+		}
+	}
+
 	// a lost battle: Continue fights the stage again for 150 MP; short of them, the shop is offered and nothing spent
 	[Theory]
 	[InlineData(150, 0, "STATE_BATTLE")]
