@@ -437,6 +437,7 @@ public class DownLoad : DownloadBase
 				string jackTime = now.ToString("yyyyMMddHHmmss").Substring(0,8)+"190000";
 				SaveManager.jackPotTime = jackTime;
 				SaveManager.jackPotScreenChange = true;
+				remain = new DateTime(int.Parse(jackTime.Substring(0,4)),int.Parse(jackTime.Substring(4,2)),int.Parse(jackTime.Substring(6,2)),int.Parse(jackTime.Substring(8,2)),int.Parse(jackTime.Substring(10,2)),int.Parse(jackTime.Substring(12,2))) - new DateTime(int.Parse(text.Substring(0,4)),int.Parse(text.Substring(4,2)),int.Parse(text.Substring(6,2)),int.Parse(text.Substring(8,2)),int.Parse(text.Substring(10,2)),int.Parse(text.Substring(12,2)));
 			}
 			Global.mJackPotRemainingTime = remain.Hours+","+remain.Minutes;
 		}

@@ -84,6 +84,21 @@ public class StartFlowTests
 		}
 	}
 
+	// 過ぎたジャックポット時刻はその日 (19 時過ぎなら翌日) の 19 時になり、残り時間もそこまでを数える (過ぎた時刻までのままだった)
+	[Theory]
+	[InlineData("20261217100000", "20261217190000", "9,0")]
+	[InlineData("20261217203000", "20261218190000", "22,30")]
+	public void AJackPotTimeGoneByCountsDownToTheNext(string serverTime, string jackPotTime, string remaining)
+	{
+		using (new Play()) {
+			SaveManager.jackPotTime = "20261216190000";
+			DownLoad download = new GameObject("Main Camera").AddComponent<DownLoad>();
+			typeof(DownLoad).GetMethod("CheckDate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(download, new object[] { serverTime });
+			Assert.Equal(jackPotTime, SaveManager.jackPotTime);
+			Assert.Equal(remaining, Global.mJackPotRemainingTime);
+		}
+	}
+
 	// 当選はログインボーナスの日にも MainGame まで届く (LoginBonus が初期化フラグを取ってしまい、MainGame は古い合計を落としていた)
 	[Fact]
 	public void JackPotHitAfterALoginBonusIsDroppedWhole()
