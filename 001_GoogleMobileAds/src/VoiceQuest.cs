@@ -104,12 +104,11 @@ public class VoiceQuest : CommonObject
         // Clear and Render this frame is not drawn.
         SpriteRender.Clear();
         
-        // The collection view is queued before the backgrounds, frames and buttons, and the two
-        // dialogs are queued last of all.
-        DispCollectionView();
-        
+        // The collection view is queued over the backgrounds, before the frames and buttons, and
+        // the two dialogs are queued last of all.
         DispBg();
         DispMainBg();
+        DispCollectionView();
         DispTitle();
         DispSelectCharacterBg();
         DispCharacterButtons();

@@ -119,7 +119,9 @@ public class CollectionTests
 		foreach (VoiceItem item in voices.GetVoiceItemList(VoiceItem.Character.Sayaka)) voices.BuyItem(item);
 		using (play.Start("VoiceQuest")) {
 			VoiceItem first = (VoiceItem)voices.GetVoiceItemList(VoiceItem.Character.Madoka)[0];
-			play.Do("wait 30", "tap 98 169", "wait 10", "tap 180 578", "wait 10");
+			string screen = play.Do("wait 30", "screen");
+			Assert.True(screen.IndexOf("vq_main_bg") < screen.IndexOf("vq_vbtn_base"));		// the tiles over the panel, not under it
+			play.Do("tap 98 169", "wait 10", "tap 180 578", "wait 10");
 			Assert.True(first._isPlayed);
 			Assert.Equal(2, Global.magicPoint);
 
